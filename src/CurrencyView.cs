@@ -1,0 +1,47 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CurrencyView : MonoBehaviour
+{
+    [SerializeField]
+    private AnimatedNumberText m_softCurrencyAnimatedNumberText;
+    [SerializeField]
+    private AnimatedNumberText m_hardCurrencyAnimatedNumberText;
+
+    [SerializeField]
+    private Animator m_currencySoftIcon;
+    [SerializeField]
+    private Animator m_currencyHardIcon;
+    [SerializeField]
+    private Text m_currencySoftText;
+    [SerializeField]
+    private Text m_currencyHardText;
+
+    private void OnEnable()
+    {
+        ProfileModel.CurrencyChangedEvent += UpdateView;
+    }
+
+    private void OnDisable()
+    {
+        ProfileModel.CurrencyChangedEvent -= UpdateView;
+    }
+
+    /// <summary>
+    /// Animates only the currencies whose shown text differs from the new "N0" value, so repeated
+    /// events with unchanged values do nothing.
+    /// </summary>
+    private void UpdateView(int currencySoft, int currencyHard)
+    {
+        if (!m_currencySoftText.text.Equals(currencySoft.ToString("N0")))
+        {
+            m_currencySoftIcon.SetTrigger("GrowScale");
+            m_softCurrencyAnimatedNumberText.StartReachingNextValue(currencySoft, 1f);
+        }
+        if (!m_currencyHardText.text.Equals(currencyHard.ToString("N0")))
+        {
+            m_currencyHardIcon.SetTrigger("GrowScale");
+            m_hardCurrencyAnimatedNumberText.StartReachingNextValue(currencyHard, 1f);
+        }
+    }
+}

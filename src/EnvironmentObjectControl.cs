@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class EnvironmentObjectControl : MonoBehaviour
+{
+    Transform m_transofrm;
+    float m_speed;
+    Transform m_parentPool;
+    float m_destroyPoint;
+
+    void Awake()
+    {
+        m_transofrm = gameObject.GetComponent<Transform>();
+    }
+
+    private void Update()
+    {
+        // Moves left in its own space at m_speed units per second.
+        m_transofrm.Translate(Vector3.left * Time.deltaTime * m_speed);
+
+        if (m_transofrm.localPosition.x < m_destroyPoint)
+        {
+            // On passing the destroy point the object goes back under its pool and is hidden,
+            // ready to be spawned again.
+            DestroyObject();
+        }
+    }
+
+    public void SetObject(float speed,Transform parentPool, float destroyPoint)
+    {
+        m_speed = speed;
+        m_parentPool = parentPool;
+        m_destroyPoint = destroyPoint;
+    }
+
+    private void DestroyObject()
+    {
+        m_transofrm.parent = m_parentPool;
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public struct LevelUpRewards {
+    public int[] SoftCurrency;
+    public int[] HardCurrency;
+}

@@ -1,0 +1,109 @@
+using UnityEngine;
+
+public class UpgradeController : MonoBehaviour, IBottomPanel
+{
+    private static UpgradeController m_instance;
+    private UpgradeModel m_upgradeModel;
+
+    public static UpgradeController Instance
+    {
+        get
+        {
+            return m_instance;
+        }
+    }
+
+    public void Awake()
+    {
+        if (m_instance != null)
+        {
+            Debug.LogError("Dublication of Singleton");
+            Destroy(this.gameObject);
+        }
+        else
+        {
+            m_instance = this;
+        }
+    }
+
+    private void OnEnable()
+    {
+        ProfileModel.CurrentYachtChangedEvent += SetCurrentYachtById;
+        ProfileModel.UpgradePurchaseEvent += UpgradeFinished;
+        ScreenModel.OpenScreenEvent += OpenScreen; 
+    }
+
+    private void OnDisable()
+    {
+        ProfileModel.CurrentYachtChangedEvent -= SetCurrentYachtById;
+        ProfileModel.UpgradePurchaseEvent -= UpgradeFinished;
+        ScreenModel.OpenScreenEvent -= OpenScreen;
+    }
+
+    public void Init()
+    {
+        //Создание модели текущей яхты для работы с улучшениями
+        int yachtId = ProfileController.Instance.CurrentYachtId;
+        if (yachtId != StaticManager.DEFAULT_YACHT_ID)
+        {
+            Yacht yachtTransform = YachtController.Instance.GetYachtById(yachtId);
+            YachtSpecification yachtSpec = ProfileController.Instance.YachtsList[yachtId];
+            m_upgradeModel = new UpgradeModel(yachtTransform, yachtSpec);
+            m_upgradeModel.UpgradeInitEventAction(yachtTransform);
+        }
+    }
+
+    public void SetCurrentYachtById(int yachtId)
+    {
+        Yacht yachtTransform = YachtController.Instance.GetYachtById(yachtId);
+        YachtSpecification yachtSpec = ProfileController.Instance.YachtsList[yachtId];
+
+        try
+        {
+            m_upgradeModel.UpdateCurrentYacht(yachtTransform, yachtSpec);
+        }
+        catch
+        {
+
+        }
+    }
+
+    //Когда происходит вызов панели улучшения
+    public void OpenScreen(int currentScreenIndex)
+    {
+        if (currentScreenIndex == 1)
+        {
+            m_upgradeModel.ShowDefaultSpecAction();
+        }
+    }
+
+    public void ShowStyle()
+    {
+        m_upgradeModel.ShowStyleAction();
+    }
+
+    //Покупка улучшения за хард
+    public void UpgradePurchaseByHard()
+    {
+        m_upgradeModel.UpgradePurchaseAction(CurrencyType.Hard);
+    }
+
+    public void UpgradePurchaseBySoft()
+    {
+        m_upgradeModel.UpgradePurchaseAction(CurrencyType.Soft);
+    }
+
+    public void OnClickByButton(int buttonIndex)
+    {
+        m_upgradeModel.ShowSpecByIdAction(buttonIndex);
+    }
+
+    private void UpgradeFinished(int specId, int numberOfUpgrade, int price)
+    {
+        int currentyachtId = ProfileController.Instance.CurrentYachtId;
+        Yacht yachtTransform = YachtController.Instance.GetYachtById(currentyachtId);
+        YachtSpecification yachtSpec = ProfileController.Instance.YachtsList[currentyachtId];
+        m_upgradeModel.UpdateCurrentYacht(yachtTransform, yachtSpec);
+        m_upgradeModel.ShowSpecByIdAction(specId);
+    }
+}
