@@ -1,5 +1,3 @@
-using DG.Tweening;
-
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -111,16 +111,16 @@ public class HintController : MonoBehaviour
     {
         switch (screenIndex)
         {
-            case (int)ScreenMenuIndex.Shop:
+            case (int)ScreenIndex.Shop:
                 ShowHint(HintType.Shop);
                 break;
-            case (int)ScreenMenuIndex.Menu:
+            case (int)ScreenIndex.Main:
                 if (ProfileController.Instance.StoryIndex == 2 && !m_hintModel.IsTypeExistInDictionary(HintType.Shop))
                 {
                     ShowHint(HintType.MenuMap);
                 }
                 break;
-            case (int)ScreenMenuIndex.Upgrade:
+            case (int)ScreenIndex.Upgrade:
                 if (!m_hintModel.IsTypeExistInDictionary(HintType.MenuUpgrade))
                 {
                     StartCoroutine(ShowHintCoroutine(HintType.Upgrade));

@@ -35,6 +35,6 @@ public class LoadingYachtController : MonoBehaviour
         int id = m_yachtsIdForLoading[UnityEngine.Random.Range(0, m_yachtsIdForLoading.Length)];
         int style = m_yachtsStyleForLoading[UnityEngine.Random.Range(0, m_yachtsStyleForLoading.Length)];
 
-        m_image.sprite = Resources.Load<Sprite>(string.Format(StaticManager.YACHT_SPRITE_PATH, id, style));
+        m_image.sprite = Resources.Load<Sprite>(string.Format(StaticManager.YACHT_SHAPE_PATH, id, style));
     }
 }

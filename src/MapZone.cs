@@ -177,9 +177,8 @@ public class MapZone
 
 	public bool CheckOverflowed()
 	{
-		// Reaching capacity exactly also counts as overflowed. Compares against the base capacity,
-		// not the level-scaled GetMaxCapacity.
-		if (m_currentProducedValue >= m_maxCapacityOfResources)
+		// Reaching capacity exactly also counts as overflowed.
+		if (m_currentProducedValue >= GetMaxCapacity())
 		{
 			m_overflowed = true;
 			return true;

@@ -21,5 +21,6 @@ public struct HintDialogsData {
 public enum TutorialStatus{
     WavesTutorial,
     GameStartTutorial,
-    Completed
+    Completed,
+    NotCompleted
 }

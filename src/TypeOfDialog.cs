@@ -4,5 +4,6 @@
 public enum TypeOfDialog  {
     BeforeRace, 
     AfterWinRace, 
-    AfterLoseRace
+    AfterLoseRace,
+    BeforeWinRace
 }

@@ -30,7 +30,7 @@ public class YachtModel
             foreach (SpecType it in System.Enum.GetValues(typeof(SpecType)))
             {
                 var upgradeNumber = 0;
-                listOfSpecs.Add((int)it, new Specification(it, yacht.startValuesOfSpecifications[(int)it], upgradeNumber, 0));
+                listOfSpecs.Add((int)it, new Specification(it, yacht.startValuesOfSpecifications[(int)it], (int)yacht.yachtClass, upgradeNumber));
             }
 
             var style = new Style(yacht.startStylePoints, 0);
