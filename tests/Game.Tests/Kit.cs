@@ -18,13 +18,20 @@ public static class Kit
 {
     public static List<string> Lines = new List<string>();
 
-    public static void Boot(string scene = "Menu", string dataPath = null)
+    // DataControl reads the save folder once per process, so every test shares one folder.
+    public static readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+
+    /// <summary>
+    /// Starts a scene; keepSave starts it again on the last test's save, as a second start of the app.
+    /// </summary>
+    public static void Boot(string scene = "Menu", bool keepSave = false)
     {
-        if (dataPath == null)
+        if (!keepSave && Directory.Exists(DataPath))
         {
-            dataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.Delete(DataPath, true);
         }
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+        Directory.CreateDirectory(DataPath);
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
         Lines.Clear();
         Host.Output = Lines.Add;
         Host.Reset();

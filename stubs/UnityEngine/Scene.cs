@@ -1,0 +1,137 @@
+// Stand-in for the Unity engine (part: scenes: SceneManager, Scene, AsyncOperation). The scenes are the builders the host registers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    public class AsyncOperation : YieldInstruction
+    {
+        internal bool m_done;
+        internal string m_scene;
+        public bool isDone => m_done;
+        public float progress { get; internal set; }
+        public bool allowSceneActivation { get; set; } = true;
+        public int priority { get; set; }
+        public event Action<AsyncOperation> completed;
+        internal void Finish() { m_done = true; progress = 1f; completed?.Invoke(this); }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public enum LoadSceneMode { Single, Additive }
+
+    public struct Scene
+    {
+        internal int m_id;
+        public string name { get; internal set; }
+        public int buildIndex { get; internal set; }
+        public int handle => m_id;
+        public bool isLoaded => m_id != 0 && (m_id == SceneManager.CurrentId || m_id == Engine.DdolScene);
+        public bool IsValid() => m_id != 0;
+        public GameObject[] GetRootGameObjects() { var id = m_id; return Engine.Roots.Where(r => r.m_sceneId == id).ToArray(); }
+        public static bool operator ==(Scene a, Scene b) => a.m_id == b.m_id;
+        public static bool operator !=(Scene a, Scene b) => a.m_id != b.m_id;
+        public override bool Equals(object o) => o is Scene s && s.m_id == m_id;
+        public override int GetHashCode() => m_id;
+    }
+
+    public static class SceneManager
+    {
+        static readonly List<(string name, Action build)> s_scenes = new List<(string, Action)>();
+        static readonly List<AsyncOperation> s_async = new List<AsyncOperation>();
+        static string s_active, s_pending;
+        static int s_nextId;
+        internal static int CurrentId;
+
+        public static event UnityAction<Scene, Scene> activeSceneChanged;
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+        public static event UnityAction<Scene> sceneUnloaded;
+        public static int sceneCount => s_active == null ? 0 : 1;
+
+        internal static void Register(string name, Action build)
+        {
+            s_scenes.RemoveAll(s => s.name == name);
+            s_scenes.Add((name, build));
+        }
+        internal static void Reset()
+        {
+            s_async.Clear(); s_active = s_pending = null;
+            CurrentId = ++s_nextId;
+            activeSceneChanged = null; sceneLoaded = null; sceneUnloaded = null;
+        }
+        static Scene Make(string name, int id) => new Scene { name = name, m_id = id, buildIndex = s_scenes.FindIndex(s => s.name == name) };
+        public static Scene GetActiveScene() => s_active == null ? default : Make(s_active, CurrentId);
+        internal static Scene SceneOf(GameObject g)
+        {
+            var root = Engine.RootOf(g);
+            if (root.m_isAsset) return default;
+            return root.m_sceneId == Engine.DdolScene ? new Scene { name = "DontDestroyOnLoad", m_id = Engine.DdolScene, buildIndex = -1 } : GetActiveScene();
+        }
+
+        static string Known(string name)
+        {
+            if (s_scenes.Any(s => s.name == name)) return name;
+            Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
+            return null;
+        }
+        public static void LoadScene(int buildIndex) => LoadScene(buildIndex >= 0 && buildIndex < s_scenes.Count ? s_scenes[buildIndex].name : "#" + buildIndex);
+        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
+        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        {
+            if (Known(sceneName) == null) return;
+            // inside a frame (or a host action) the load happens at its end; otherwise now
+            s_pending = sceneName;
+            if (!Engine.InFrame && Engine.Suspended == 0) Engine.EndOfFrame();
+        }
+        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        {
+            if (Known(sceneName) == null) return null;
+            var op = new AsyncOperation { m_scene = sceneName };
+            s_async.Add(op);
+            return op;
+        }
+        public static AsyncOperation LoadSceneAsync(int buildIndex) => LoadSceneAsync(buildIndex >= 0 && buildIndex < s_scenes.Count ? s_scenes[buildIndex].name : "#" + buildIndex);
+
+        // each frame an async load gets further; it stops at 0.9 until allowSceneActivation, then loads at the end of the frame
+        internal static void TickAsync()
+        {
+            foreach (var op in s_async.ToList())
+            {
+                if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.3f); continue; }
+                if (op.allowSceneActivation && s_pending == null) { s_async.Remove(op); s_pending = op.m_scene; s_pendingOp = op; break; }
+            }
+        }
+        static AsyncOperation s_pendingOp;
+
+        internal static bool LoadPending()
+        {
+            if (s_pending == null) return false;
+            string name = s_pending; var op = s_pendingOp;
+            s_pending = null; s_pendingOp = null;
+            Load(name);
+            op?.Finish();
+            return true;
+        }
+
+        static void Load(string name)
+        {
+            var old = GetActiveScene();
+            foreach (var r in Engine.Roots.Where(r => r.m_sceneId != Engine.DdolScene).ToList()) Engine.DestroyNow(r);
+            if (old.IsValid()) sceneUnloaded?.Invoke(old);
+            CurrentId = ++s_nextId;
+            s_active = name;
+            Time.LevelLoaded();
+            Engine.Suspended++;
+            try { s_scenes.First(s => s.name == name).build(); }
+            finally { Engine.Suspended--; }
+            foreach (var r in Engine.Roots.Where(r => r.m_sceneId == CurrentId).ToList()) Engine.Activate(r);
+            var now = GetActiveScene();
+            activeSceneChanged?.Invoke(old, now);
+            sceneLoaded?.Invoke(now, LoadSceneMode.Single);
+        }
+    }
+}
