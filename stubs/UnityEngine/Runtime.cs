@@ -255,7 +255,8 @@ namespace UnityEngine
         public static Object Load(string path, Type type)
         {
             if (path == null || !Index.TryGetValue(path.Trim('/'), out var files)) return null;
-            foreach (var f in files) { var a = Asset(f, type); if (a != null) return a; }
+            // Untyped loads of a name with both a prefab and a sprite give the prefab, as the game expects.
+            foreach (var f in files.OrderBy(f => !f.EndsWith(".prefab"))) { var a = Asset(f, type); if (a != null) return a; }
             return null;
         }
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
