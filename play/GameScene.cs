@@ -30,15 +30,12 @@ public static class GameScene
         Set(Add<AudioController>(Go("Audio")), "m_mode", AudioMode.Game);
 
         Animator camera = Add<Animator>(Go("Camera"));
-        camera.tag = "MainCamera";
-        Add<Camera>(camera.gameObject);
         BoatControl player = Yacht("Player", 0f, camera);
         BoatControl rival = Yacht("Rival", 3f, camera);
         EnemyControl enemy = Add<EnemyControl>(rival.transform.parent.gameObject);
         Set(enemy, "m_boatControl", rival);
         Set(enemy, "m_yachtSprite", rival.GetComponent<SpriteRenderer>());
         Set(enemy, "m_pumpJetParticle", rival.transform.parent.Find("PumpJet").GetComponent<ParticleSystem>());
-        Set(enemy, "m_testEnemyResultsPresets", new EnemyResultsPreset[0]);
         Set(player, "m_isPlayer", true);
         player.tag = "Player";
         Set(gameControl, "m_boatControl", player);
@@ -55,9 +52,10 @@ public static class GameScene
         Button pause = SceneKit.Button("Pause", ui.transform);
         Pause pauseControl = Add<Pause>(pause.gameObject);
         pause.onClick.AddListener(pauseControl.OnPause);
+        Label(pause.transform, "race_pause");
         Set(gameControl, "m_pauseButton", pause.gameObject);
         LeverArmControl lever = Lever(ui.transform);
-        GameObject pumpJetPanel = PumpJet(ui.transform);
+        PumpJet(ui.transform);
         StartingGame(ui.transform, lever);
         RaceData raceData = Add<RaceData>(Ui("RaceData", ui.transform));
         Set(raceData, "m_raceTimeText", Text("Time", raceData.transform));
@@ -155,7 +153,7 @@ public static class GameScene
             foreach (string art in pools[i])
             {
                 GameObject item = Go(art, pool.transform, false);
-                Add<SpriteRenderer>(item).sprite = Resources.Load<Sprite>("EnvironmentObjects/" + art);
+                Add<SpriteRenderer>(item);
                 Add<EnvironmentObjectControl>(item);
             }
             layers[i] = new EnvironmentControlNew.EnvironmentObjects
@@ -231,7 +229,7 @@ public static class GameScene
 
         GameObject wave = Ui("WaveIndicator", prefabs);
         Image("Wave", wave.transform);
-        Part(wave.transform, "StopPart", "GoodStopZone", 0.5f, 1f, "AwesomeStopZone", 1.25f, 0.5f, "PenultimateRedZone", 1.05f);
+        Part(wave.transform, "StopPart", "GoodStopZone", 0.5f, 1f, "AwesomeStopZone", 1.25f, 0.5f, "PenultimateRedZone", 1.35f);
         Part(wave.transform, "GasPart", "AwesomeGasZone", 1.95f, 0.5f, "GoodGasZone", 2.7f, 1f, "PenultimateGreenZone", 2.25f);
         Set(control, "m_prefabOfWaveIndicator", wave);
         Set(control, "m_prefabOfPlayerAction", Image("PlayerAction", prefabs).gameObject);
@@ -284,17 +282,17 @@ public static class GameScene
         return control;
     }
 
-    private static GameObject PumpJet(Transform ui)
+    private static void PumpJet(Transform ui)
     {
         PumpJet pumpJet = Add<PumpJet>(Ui("PumpJet", ui));
         GameObject panel = Ui("Panel", pumpJet.transform, false);
         Button button = SceneKit.Button("Button", panel.transform, pumpJet.OnActive);
         button.onClick.AddListener(() => button.interactable = false);
+        Label(button.transform, "nitrous");
         Image circle = Image("Circle", panel.transform);
         circle.fillAmount = 1f;
         Set(pumpJet, "m_pumpJetPanel", panel);
         Set(pumpJet, "m_pumpJetCircle", circle);
-        return panel;
     }
 
     // The start game: the yacht icon turns after the sector while the lever (or the panel) is held.
@@ -345,7 +343,8 @@ public static class GameScene
         Set(statistic, "m_resultTextColors", new[] { Color.white, Color.gray });
         Set(statistic, "m_resultTextShadowColors", new[] { Color.black, Color.black });
         Set(statistic, "m_resultTextBGColors", new[] { Color.green, Color.red });
-        SceneKit.Button("MenuButton", panel.transform, statistic.OpenMenu);
+        Label(panel.transform, "race_reward", "RewardTitle");
+        Label(SceneKit.Button("MenuButton", panel.transform, statistic.OpenMenu).transform, "menu_continue");
         return statistic;
     }
 
@@ -355,6 +354,7 @@ public static class GameScene
         GameObject root = Ui("Tutorial", ui);
         TutorialControl control = Add<TutorialControl>(root);
         Button close = SceneKit.Button("CloseHint", root.transform);
+        Label(close.transform, "menu_ok");
         close.gameObject.SetActive(false);
         Set(control, "m_closeButton", close);
         Set(control, "m_tempNotAllowLever", Ui("LeverBlocker", root.transform, false));
@@ -393,17 +393,17 @@ public static class GameScene
         {
             Set(start, "m_attractTo" + fields[i], startParts[i]);
         }
-        Localized(startParts[1].transform, "yacht_icon_text_hint");
-        Localized(startParts[3].transform, "good_zone_text_hint");
-        Localized(startParts[5].transform, "good_starting_game");
+        Label(startParts[1].transform, "yacht_icon_text_hint");
+        Label(startParts[3].transform, "good_zone_text_hint");
+        Label(startParts[5].transform, "good_starting_game");
         Text circleText = Text("CircleText", start.transform);
         circleText.gameObject.SetActive(false);
         Set(start, "m_startingGameText", circleText);
         Set(start, "m_colorsForText", new[] { Color.green, Color.red });
     }
 
-    private static void Localized(Transform parent, string key)
+    private static void Label(Transform parent, string key, string name = "Text")
     {
-        Text("Text", parent).gameObject.AddComponent<LocalizedText>().key = key;
+        Text(name, parent).gameObject.AddComponent<LocalizedText>().key = key;
     }
 }

@@ -13,6 +13,7 @@ public static class Program
     {
         Register();
         Host.Start("Menu");
+        Host.Frame();
         string line;
         while ((line = Console.In.ReadLine()) != null)
         {

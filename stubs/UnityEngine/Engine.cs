@@ -388,7 +388,7 @@ namespace UnityEngine
         static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
         {
             var g = new GameObject(src.name, false) { tag = src.tag, layer = src.layer, m_activeSelf = src.m_activeSelf };
-            Roots.Add(g); g.m_sceneId = SceneManagement.SceneManager.CurrentId;
+            g.m_sceneId = SceneManagement.SceneManager.CurrentId;   // the constructor registered it as a root
             map[src] = g;
             if (src.transform is RectTransform srt && srt.m_isRect)
             {

@@ -17,9 +17,11 @@ namespace UnityEngine
         public static void Log(string line) => Output?.Invoke(line);
         public static void RegisterScene(string name, Action build) => SceneManager.Register(name, build);
 
-        // Drops every object (no messages), keeps the registered scenes; resets time, clock, prefs and asset caches.
+        // Tears every object down (OnDisable/OnDestroy, as when the app closes, so static events lose their
+        // subscribers), keeps the registered scenes; resets time, clock, prefs and asset caches.
         public static void Reset()
         {
+            foreach (var r in Engine.Roots.ToList()) Engine.Run(() => Engine.DestroyNow(r));
             Engine.Reset();
             SceneManager.Reset();
             Time.Reset();
@@ -54,9 +56,14 @@ namespace UnityEngine
             }
             return null;
         }
+        // "Name[2]" is the third of the siblings named Name (as clones of one prefab are)
         static GameObject Match(GameObject g, string[] parts, int i)
         {
-            if (g.name != parts[i]) return null;
+            string name = parts[i];
+            int open = name.LastIndexOf('['), n = -1;
+            if (open > 0 && name.EndsWith("]") && int.TryParse(name.Substring(open + 1, name.Length - open - 2), out n)) name = name.Substring(0, open); else n = -1;
+            if (g.name != name) return null;
+            if (n >= 0 && (g.transform.m_parent == null || g.transform.m_parent.m_children.Where(c => c.gameObject.name == name).ElementAtOrDefault(n) != g.transform)) return null;
             if (i == parts.Length - 1) return g;
             foreach (var c in g.transform.m_children)
             {

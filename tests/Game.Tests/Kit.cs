@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -35,9 +36,36 @@ public static class Kit
         Lines.Clear();
         Host.Output = Lines.Add;
         Host.Reset();
+        ResetStatics();
         Program.Register();
         Host.Start(scene);
         Host.Wait(0.1f);
+    }
+
+    /// <summary>
+    /// The game's static state, as a new process of the app has it: no event subscribers, singletons,
+    /// store connection or profile of an earlier start.
+    /// </summary>
+    private static void ResetStatics()
+    {
+        foreach (Type type in typeof(ProfileController).Assembly.GetTypes())
+        {
+            foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                if (!field.IsLiteral && !field.IsInitOnly && !type.ContainsGenericParameters && (typeof(Delegate).IsAssignableFrom(field.FieldType)
+                    || typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType) || field.FieldType.Namespace == "UnityEngine.Purchasing"))
+                {
+                    field.SetValue(null, null);
+                }
+            }
+        }
+        Static(typeof(DataControl), "FILE_PATH", Application.persistentDataPath + "/");
+        Static(typeof(ProfileController), "m_instance", new ProfileModel(StaticManager.FILE_NAME_OF_PLAYER_DATA));
+    }
+
+    private static void Static(Type type, string name, object value)
+    {
+        type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
     }
 
     public static void Run(params string[] commands)

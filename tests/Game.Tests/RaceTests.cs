@@ -1,0 +1,263 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[Collection("Engine")]
+public class RaceTests
+{
+    private const string LEVER = "down GameUI/Lever";
+    private const string CAREER = "click Canvas/Map/Panel/Content/CareerPositions/Career1/CareerIcon";
+
+    /// <summary>
+    /// A returning player at level 2 who bought the first yacht and won the first career race, back in the menu.
+    /// </summary>
+    private static void Player()
+    {
+        Kit.Boot();
+        ProfileModel profile = ProfileController.Instance;
+        profile.AddCurrency(3000, CurrencyType.Soft, false);
+        ScreenController.Instance.LaunchOpenScreenByIndex(2);
+        Kit.Run("wait 1");
+        ShopController.Instance.YachtPurchaseBySoft();
+        ShopController.Instance.SetActiveOfYacht();
+        profile.CompleteRaceCareer();
+        profile.InitNewZone(0, Host.Now);
+        profile.AddNewLevel(2, 0);
+        profile.TutorialCompleted = true;
+        profile.Save();
+        Kit.Boot("Menu", true);
+    }
+
+    /// <summary>
+    /// Map, the career rival's preview, the dialog before the race and the loading screen.
+    /// </summary>
+    private static void Race(params string[] atLoad)
+    {
+        Kit.Run("click Canvas/BottomPanel/Main/MapButton", "wait 0.5", CAREER, "click Canvas/Map/Panel/Preview/Career/RaceButton",
+            "click Canvas/Dialog/Panel/RaceButton", "wait 3.1");
+        Kit.Run(atLoad);
+    }
+
+    private static void Until(Func<bool> done, float seconds = 90f)
+    {
+        for (int i = 0; i < seconds * 60 && !done(); i++)
+        {
+            Host.Frame();
+        }
+        Assert.True(done());
+    }
+
+    private static bool Racing()
+    {
+        return GameControl.Instance.RaceState == RaceState.Race;
+    }
+
+    [Fact]
+    public void M9_MapPreviewStartsTheCareerRaceWithTheChosenYachtsAndWarnsWithoutEnergy()
+    {
+        Player();
+        ProfileController.Instance.SetEnergy(Host.Now, 0);
+        Kit.Run("click Canvas/BottomPanel/Main/MapButton", "wait 0.5", "click Canvas/Map/Panel/Content/Zones/Zone0/SingleRace");
+        Assert.Contains("Canvas/Map/Panel/Preview/Single/Progress = 0/5", Kit.Screen());
+        Kit.Run("click Canvas/Map/Panel/Preview/Single/RaceButton");
+        Assert.Contains("Canvas/Warning/Panel/Title = Out of fuel", Kit.Screen());
+        Kit.Run("click Canvas/Map/Panel/Preview/Single/CloseButton");
+
+        ProfileController.Instance.SetEnergy(Host.Now, 10);
+        Kit.Run("click Canvas/Warning/Panel/CloseButton", CAREER, "click Canvas/Map/Panel/Preview/Career/RaceButton");
+        Assert.Contains("Canvas/Dialog/Panel/Name = Lucy", Kit.Screen());
+        Kit.Run("click Canvas/Dialog/Panel/RaceButton", "wait 1");
+        Assert.Contains("DontDestroy/SceneLoader/Loader/Text = Loading...", Kit.Screen());
+        Kit.Run("wait 2.1");
+        Assert.Equal("Game", SceneManager.GetActiveScene().name);
+        Assert.Same(DataOfGame.Instance.PlayerYacht, GameControl.Instance.PlayerYacht);
+        Assert.Equal(RaceType.Career, DataOfGame.Instance.RaceType);
+        Assert.Equal(9, ProfileController.Instance.EnergyCount);
+        Assert.DoesNotContain("Loading", Kit.Screen());
+    }
+
+    [Fact]
+    public void G1_HeldLeverGivesAnAwesomeStart()
+    {
+        Player();
+        Race(LEVER);
+        Until(() => GameControl.Instance.GameStatistic.StartResult == TypeOfPushNotification.Awesome);
+        Assert.Contains("GameUI/WaveResults/Start/Text = AWESOME", Kit.Screen());
+        Assert.Equal(RaceState.BeforeStart, GameControl.Instance.RaceState);
+        Kit.Run("wait 2.1");
+        Assert.True(Racing());
+        Assert.True(GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration > 0);
+    }
+
+    [Fact]
+    public void G2_LeverTimingRatesEachWavePart()
+    {
+        Player();
+        Race();
+        Until(Racing);
+        Assert.Equal(TypeOfPushNotification.Late, GameControl.Instance.GameStatistic.StartResult);
+        var results = new List<string>();
+        GameControl.GameControlWaveResultDelegate passed = (player, enemy) => results.Add(player[0] + "/" + player[1]);
+        GridControl.GridControlDelegate release = tutorial => Kit.Run("up GameUI/Lever");
+        GridControl.GridControlDelegate push = tutorial => Kit.Run(LEVER);
+        GameControl.WavePassed += passed;
+        try
+        {
+            Kit.Run(LEVER);
+            Until(() => results.Count == 1);
+            GridControl.PenultimateRedZoneEvent += release;
+            GridControl.EnterGreenZoneEvent += push;
+            Until(() => results.Count == 2);
+        }
+        finally
+        {
+            GameControl.WavePassed -= passed;
+            GridControl.PenultimateRedZoneEvent -= release;
+            GridControl.EnterGreenZoneEvent -= push;
+        }
+        Assert.Equal(new[] { "Late/Early", "Awesome/Awesome" }, results);
+        Assert.Contains("GameUI/WaveResults/Before/Text = AWESOME", Kit.Screen());
+        Assert.True(GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration > 0);
+    }
+
+    [Fact]
+    public void G3_PumpJetBoostsOnceForTwoAndAHalfSeconds()
+    {
+        Player();
+        Race(LEVER);
+        Until(Racing);
+        ParticleSystem jet = Host.Find("Player/PumpJet").GetComponent<ParticleSystem>();
+        Kit.Run("click GameUI/PumpJet/Panel/Button", "wait 2.4");
+        Assert.True(jet.isPlaying);
+        Kit.Run("click GameUI/PumpJet/Panel/Button", "wait 0.2");
+        Assert.False(jet.isPlaying);
+        Assert.True(Kit.Printed("click: GameUI/PumpJet/Panel/Button is not active or not interactable"));
+        Kit.Run("wait 0.2");
+        Assert.False(Host.Find("GameUI/PumpJet/Panel").activeSelf);
+    }
+
+    [Fact]
+    public void G4_RivalRacesByItsDifficultyAndOvertakesAreReported()
+    {
+        Player();
+        Race(LEVER);
+        var rival = new List<TypeOfPushNotification>();
+        int overtakes = 0;
+        GameControl.GameControlWaveResultDelegate passed = (player, enemy) => rival.AddRange(enemy);
+        GameControl.GameControlDelegate places = () => overtakes++;
+        GameControl.WavePassed += passed;
+        GameControl.PlacesChanged += places;
+        try
+        {
+            Until(() => rival.Count == 8);
+        }
+        finally
+        {
+            GameControl.WavePassed -= passed;
+            GameControl.PlacesChanged -= places;
+        }
+        Assert.Equal(8, rival.Count);
+        Assert.All(rival, result => Assert.True(result <= TypeOfPushNotification.Early));
+        Assert.True(overtakes > 0);
+        Assert.NotEqual(5f, Host.Find("Rival").transform.position.x);
+    }
+
+    [Fact]
+    public void G5_FinishShowsResultsSavesRewardsAndReturnsToTheMenu()
+    {
+        Player();
+        int soft = ProfileController.Instance.SoftCurrency;
+        Race(LEVER);
+        Until(() => Host.Find("GameUI/Statistic/Panel").activeSelf);
+        bool win = GameControl.Instance.IsWin;
+        Assert.Contains("GameUI/Statistic/Panel/TitleBackground/Title = " + (win ? "Victory" : "Defeat"), Kit.Screen());
+        int reward = win ? DataOfGame.Instance.Reward.ValueSoftCurrency : 0;
+        Kit.Run("click GameUI/Statistic/Panel/MenuButton");
+        Assert.True(Kit.Printed("[AdMob] interstitial shown"));
+        Kit.Run("wait 3.5");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        string screen = Kit.Screen();
+        Assert.Contains("Canvas/Top/Soft/Value = " + (soft + reward).ToString("N0"), screen);
+        Assert.Contains("Canvas/Top/Energy/Value = 9/10", screen);
+        Assert.Contains("Canvas/Dialog/Panel/Text = ", screen);
+    }
+
+    [Fact]
+    public void G6_NewProfilesTutorialRacePausesOnHintsAndGoesOnWithTheLever()
+    {
+        Kit.Boot();
+        Kit.Run("click Canvas/Dialog/Panel/RaceButton", "wait 6");
+        Assert.Contains("GameUI/Tutorial/Lever/TextPanel/Text = This lever controls the engine", Kit.Screen());
+        var hints = new List<string>();
+        Until(() =>
+        {
+            if (Time.timeScale == 0f)
+            {
+                string hint = Host.Screen().Find(line => line.Contains("TextPanel/Text = "));
+                hints.Add(hint.Substring(hint.IndexOf("= ") + 2));
+                bool close = Host.Find("GameUI/Tutorial/CloseHint").activeSelf;
+                if (hint.Contains("Red zone"))
+                {
+                    Kit.Run("up GameUI/Lever");
+                }
+                else if (!close)
+                {
+                    Kit.Run(LEVER);
+                }
+                if (close && Time.timeScale == 0f)
+                {
+                    Kit.Run("click GameUI/Tutorial/CloseHint");
+                }
+            }
+            return Host.Find("GameUI/Statistic/Panel").activeSelf;
+        });
+        Assert.Equal("This lever controls the engine|Push the lever to speed up|The indicator shows the next wave|"
+            + "Red zone: release the lever|Green zone: push the lever|Red zone: release the lever|Green zone: push the lever|"
+            + "Red zone: release the lever|Green zone: push the lever|Red zone: release the lever|Green zone: push the lever",
+            string.Join("|", hints));
+        Assert.Equal(RaceType.Tutorial, DataOfGame.Instance.RaceType);
+        Kit.Run("click GameUI/Statistic/Panel/MenuButton", "wait 3.5");
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void G7_HudShowsTimeSpeedAndPathAndPauseStopsTime()
+    {
+        Player();
+        Race(LEVER);
+        Until(Racing);
+        Kit.Run("wait 5.5");
+        Assert.Contains("GameUI/RaceData/Time = 05:", Kit.Screen());
+        Assert.Matches("GameUI/RaceData/Speed = [1-9]", Kit.Screen());
+        Assert.True(Host.Find("GameUI/Path/Player").GetComponent<RectTransform>().pivot.x > 0f);
+        Kit.Run("click GameUI/Pause");
+        string time = Host.Find("GameUI/RaceData/Time").GetComponent<UnityEngine.UI.Text>().text;
+        Kit.Run("wait 2");
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Contains("GameUI/RaceData/Time = " + time, Kit.Screen());
+        Kit.Run("click GameUI/Pause", "wait 1");
+        Assert.Equal(1f, Time.timeScale);
+        Assert.DoesNotContain("GameUI/RaceData/Time = " + time, Kit.Screen());
+    }
+
+    [Fact]
+    public void G8_SceneryIsLaunchedAndMoves()
+    {
+        Player();
+        Race(LEVER);
+        Kit.Lines.Clear();
+        Until(Racing);
+        Kit.Run("wait 0.5");
+        Assert.True(Host.Find("WaterObjects/Objects/Start").activeInHierarchy);
+        Assert.True(Host.Find("WaterObjects/Objects").transform.position.x < 15f);
+        Kit.Run("wait 8");
+        Transform spawned = Host.Find("Environment/Objects").transform;
+        Assert.True(spawned.childCount > 0);
+        Assert.True(spawned.GetChild(0).localPosition.x < 30f);
+        Assert.NotNull(Host.Find("FirstPlan/AirBalloon(Clone)"));
+        Assert.True(Host.Find("Tiles/Lower").GetComponent<Animator>().speed > 0.2f);
+        Assert.False(Kit.Printed("Exception"));
+    }
+}
