@@ -30,6 +30,7 @@ public class HintController : MonoBehaviour
     {
         if (ProfileController.Instance.TutorialCompleted)
         {
+            enabled = false;
             Destroy(this);
             return;
         }

@@ -1,16 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Counts scaled game time. A timer made with a duration runs from its creation; one made without
-/// a duration stays idle. Launch() is polled each frame and is true once the time is up; a looped
-/// timer then starts its next round.
+/// Counts scaled game time while it is polled. A timer made with a duration is active from its
+/// creation; one made without a duration stays idle. Launch() is polled each frame, adds the frame's
+/// time and is true once the time is up; a looped timer then starts its next round.
 /// </summary>
 public class Timer
 {
     private float m_duration;
     private bool m_isLooped;
     private bool m_isActive;
-    private float m_playTime;
+    private float m_elapsed;
 
     public Timer(float duration) : this(duration, false)
     {
@@ -20,7 +20,7 @@ public class Timer
     {
         m_duration = duration;
         m_isLooped = isLooped;
-        Restart();
+        m_isActive = true;
     }
 
     public Timer(bool isLooped)
@@ -35,50 +35,47 @@ public class Timer
     {
         get
         {
-            return Mathf.Max(0f, m_duration - GetElapsed());
+            return Mathf.Max(0f, m_duration - m_elapsed);
         }
     }
 
     public bool Launch()
     {
-        if (!m_isActive || GetElapsed() < m_duration)
+        if (!m_isActive)
+        {
+            return false;
+        }
+        m_elapsed += Time.deltaTime;
+        if (m_elapsed < m_duration)
         {
             return false;
         }
         if (m_isLooped)
         {
-            Restart();
+            m_elapsed = 0f;
         }
         return true;
     }
 
     public void Play()
     {
-        if (!m_isActive)
-        {
-            m_playTime = Time.time;
-            m_isActive = true;
-        }
+        m_isActive = true;
     }
 
     public void Stop()
     {
         m_isActive = false;
+        m_elapsed = 0f;
     }
 
     public void Restart()
     {
-        Stop();
-        Play();
+        m_elapsed = 0f;
+        m_isActive = true;
     }
 
     public bool IsActive()
     {
         return m_isActive;
-    }
-
-    private float GetElapsed()
-    {
-        return m_isActive ? Time.time - m_playTime : 0f;
     }
 }

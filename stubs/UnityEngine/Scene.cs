@@ -121,7 +121,7 @@ namespace UnityEngine.SceneManagement
         {
             var old = GetActiveScene();
             foreach (var r in Engine.Roots.Where(r => r.m_sceneId != Engine.DdolScene).ToList()) Engine.DestroyNow(r);
-            if (old.IsValid()) sceneUnloaded?.Invoke(old);
+            if (old.IsValid()) Engine.Run(() => sceneUnloaded?.Invoke(old));
             CurrentId = ++s_nextId;
             s_active = name;
             Time.LevelLoaded();
@@ -130,8 +130,8 @@ namespace UnityEngine.SceneManagement
             finally { Engine.Suspended--; }
             foreach (var r in Engine.Roots.Where(r => r.m_sceneId == CurrentId).ToList()) Engine.Activate(r);
             var now = GetActiveScene();
-            activeSceneChanged?.Invoke(old, now);
-            sceneLoaded?.Invoke(now, LoadSceneMode.Single);
+            Engine.Run(() => activeSceneChanged?.Invoke(old, now));
+            Engine.Run(() => sceneLoaded?.Invoke(now, LoadSceneMode.Single));
         }
     }
 }
