@@ -157,17 +157,14 @@ public static partial class MenuScene
 
         Transform upgradePanel = Ui("Upgrade", bottom);
         RectTransform specs = Ui("Specs", upgradePanel);
-        for (int i = 0; i < SpecKeys.Length; i++)
+        Button specButton = SceneKit.Button("SpecButton", s_prefabs);
+        SceneKit.Text("Text", specButton.transform);
+        Transform pips = Ui("Pips", specButton.transform);
+        for (int p = 0; p < StaticManager.LIMIT_OF_NUMBER_FOR_UPGRADE; p++)
         {
-            int spec = i;
-            Button button = Btn(SpecKeys[i], specs, () => UpgradeController.Instance.OnClickByButton(spec), SpecKeys[i]);
-            Transform pips = Ui("Pips", button.transform);
-            for (int p = 0; p < StaticManager.LIMIT_OF_NUMBER_FOR_UPGRADE; p++)
-            {
-                SceneKit.Image("Pip" + p, pips);
-            }
+            SceneKit.Image("Pip" + p, pips);
         }
-        BottomBar upgradeBar = Carousel(upgradePanel, specs, specs.GetChild(0).gameObject, canvas);
+        BottomBar upgradeBar = Carousel(upgradePanel, specs, specButton.gameObject, canvas);
         Comp<UpgradeView>(upgradePanel.gameObject, "m_bottonBar", upgradeBar, "m_keysOfName", SpecKeys);
 
         Transform shopPanel = Ui("Shop", bottom);
@@ -181,7 +178,7 @@ public static partial class MenuScene
             "m_panelsBottom", new[] { main.gameObject, upgradePanel.gameObject, shopPanel.gameObject });
         Comp<ShopView>(bottom.gameObject, "m_bottonBar", shopBar, "m_yachtIconColors", Classes);
         Comp<UpgradeBottomBarView>(bottom.gameObject, "m_bottomPanel", specs, "m_colors", new[] { Color.white, Green, Color.clear },
-            "m_buttonSprites", new Sprite[2], "m_selectedButtonColor", Green, "m_defaultButtonColor", Color.white);
+            "m_buttonSprites", new[] { new Sprite { name = "Empty" }, new Sprite { name = "Filled" } }, "m_selectedButtonColor", Green, "m_defaultButtonColor", Color.white);
         return new[] { shopBar, upgradeBar };
     }
 

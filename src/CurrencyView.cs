@@ -17,6 +17,9 @@ public class CurrencyView : MonoBehaviour
     [SerializeField]
     private Text m_currencyHardText;
 
+    private int m_currencySoft;
+    private int m_currencyHard;
+
     private void OnEnable()
     {
         ProfileModel.CurrencyChangedEvent += UpdateView;
@@ -28,18 +31,20 @@ public class CurrencyView : MonoBehaviour
     }
 
     /// <summary>
-    /// Animates only the currencies whose shown text differs from the new "N0" value, so repeated
-    /// events with unchanged values do nothing.
+    /// Animates only the currencies whose value differs from the last one received (the shown text
+    /// may be mid-count), so repeated events with unchanged values do nothing.
     /// </summary>
     private void UpdateView(int currencySoft, int currencyHard)
     {
-        if (!m_currencySoftText.text.Equals(currencySoft.ToString("N0")))
+        if (m_currencySoft != currencySoft)
         {
+            m_currencySoft = currencySoft;
             m_currencySoftIcon.SetTrigger("GrowScale");
             m_softCurrencyAnimatedNumberText.StartReachingNextValue(currencySoft, 1f);
         }
-        if (!m_currencyHardText.text.Equals(currencyHard.ToString("N0")))
+        if (m_currencyHard != currencyHard)
         {
+            m_currencyHard = currencyHard;
             m_currencyHardIcon.SetTrigger("GrowScale");
             m_hardCurrencyAnimatedNumberText.StartReachingNextValue(currencyHard, 1f);
         }

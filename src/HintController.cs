@@ -105,7 +105,7 @@ public class HintController : MonoBehaviour
     
     private void ShowBackButton(int yachtId, int price, CurrencyType currencyType)
     {
-        ShowHint(HintType.BackButton);
+        StartCoroutine(ShowHintCoroutine(HintType.BackButton));
     }
     
     private void ShowMenuHint(int screenIndex)

@@ -241,6 +241,9 @@ public class MapModel
 			// Production restarts from now, so no cycles are counted for the period the zone was
 			// being upgraded.
 			m_listOfZones[numberOfZone].LastProductionTime = UnbiasedTime.Instance.Now();
+			// The next deadline and the full flag follow the new level's time and capacity.
+			m_listOfZones[numberOfZone].NewProductionTime = m_listOfZones[numberOfZone].LastProductionTime.AddSeconds(m_listOfZones[numberOfZone].GetProducedTime());
+			m_listOfZones[numberOfZone].CheckOverflowed();
             CompleteUpgradeOfZoneEvent.Invoke(numberOfZone,
                                        m_listOfZones[numberOfZone].UpgradeLevel,
                                        m_listOfZones[numberOfZone].GetUpgradeExperience(numberOfZone));

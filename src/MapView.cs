@@ -420,7 +420,7 @@ public class MapView : MonoBehaviour {
 		m_resourceProgressBars[numberOfZone].fillAmount = 0;
 		m_currencyIconAnimators[numberOfZone].SetBool("Wait",false);
 		m_currencyIconAnimators[numberOfZone].SetBool("IsFull", false);
-		
+		StartFlyingIcon();
 	}
 
 	private void StartFlyingIcon()

@@ -36,6 +36,10 @@ public class Purchaser : MonoBehaviour, IStoreListener
         {
             InitializePurchasing();
         }
+        else
+        {
+            UpdatePrices(m_StoreController.products);
+        }
     }
 
     private int CheckPurchaseIdArray(PurchaseEventArgs args, string[] ids)

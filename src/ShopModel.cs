@@ -83,7 +83,6 @@ public class ShopModel
 
     public void YachtPurchaseAction(CurrencyType currencyType)
     {
-        SetCurrentYachtById(m_visibleYachtId);
         YachtPurchaseEvent(m_visibleYachtId, GetPriceOfVisibleYacht(currencyType), currencyType);
     }
 

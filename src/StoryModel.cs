@@ -24,7 +24,7 @@ public class StoryModel
             storyIndex = 0;
         }
         LoadGameData();
-        if (m_storyData.storyDialogsData[storyIndex].careerNumberTotal == careerNumberTotal)
+        if (storyIndex < m_storyData.storyDialogsData.Length && m_storyData.storyDialogsData[storyIndex].careerNumberTotal == careerNumberTotal)
         {
             if(storyIndex == 0)
             {

@@ -73,6 +73,11 @@ public class UpgradeController : MonoBehaviour, IBottomPanel
     {
         if (currentScreenIndex == 1)
         {
+            //Без яхты при Init модель создаётся при первом открытии
+            if (m_upgradeModel == null)
+            {
+                Init();
+            }
             m_upgradeModel.ShowDefaultSpecAction();
         }
     }

@@ -45,7 +45,7 @@ public class UpgradeModel
 
     public void UpgradeInitEventAction(Yacht yacht)
     {
-
+        UpgradeInitEvent(yacht);
     }
 
     public void ShowSpecByIdAction(int specId)
