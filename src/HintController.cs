@@ -43,7 +43,7 @@ public class HintController : MonoBehaviour
         MapModel.ShowCareerRacePreviewEvent += ShowMapCareerDialogHint;
         MapModel.MapCloseEvent += ShowMenuUpgradeHint;
         ScreenModel.OpenScreenEvent += ShowFirstHint;
-        ShopModel.YachtPurchaseEvent += ShowBackButton;
+        ProfileModel.YachtPurchaseEvent += ShowBackButton;
         CareerModel.CloseDialogEvent += ShowFirstHint;
         CareerModel.CloseDialogEvent += ShowZoneHint;
         ScreenModel.EndAnimationMenuEvent += ShowMenuHint;
@@ -58,7 +58,7 @@ public class HintController : MonoBehaviour
         MapModel.ShowCareerRacePreviewEvent -= ShowMapCareerDialogHint;
         MapModel.MapCloseEvent -= ShowMenuUpgradeHint;
         ScreenModel.OpenScreenEvent -= ShowFirstHint;
-        ShopModel.YachtPurchaseEvent -= ShowBackButton;
+        ProfileModel.YachtPurchaseEvent -= ShowBackButton;
         CareerModel.CloseDialogEvent -= ShowFirstHint;
         CareerModel.CloseDialogEvent -= ShowZoneHint;
         ScreenModel.EndAnimationMenuEvent -= ShowMenuHint;
@@ -103,7 +103,7 @@ public class HintController : MonoBehaviour
         StartCoroutine(ShowHintCoroutine(HintType.CareerDialog));
     }
     
-    private void ShowBackButton(int yachtId, int price, CurrencyType currencyType)
+    private void ShowBackButton(int yachtId)
     {
         StartCoroutine(ShowHintCoroutine(HintType.BackButton));
     }

@@ -13,12 +13,12 @@ public class PurchaseManager : MonoBehaviour
     /// <summary>
     /// Removes itself after one completion, so each Try call credits one purchase.
     /// </summary>
-    void AddCurrency(CurrencyType type, int amount, string purchaseId)
+    static void AddCurrency(CurrencyType type, int amount, string purchaseId)
     {
         ProfileController.Instance.AddCurrency(amount, type, true);
         Purchaser.InAppPurchaseCurrencyCompleteEvent -= AddCurrency;
     }
-    void AddCurrencyBundle(int amountSoftCurrency, int amounthardCurrency, string purchaseId)
+    static void AddCurrencyBundle(int amountSoftCurrency, int amounthardCurrency, string purchaseId)
     {
         // Soft currency is credited before hard.
         ProfileController.Instance.AddCurrency(amountSoftCurrency, CurrencyType.Soft, true);
@@ -54,18 +54,21 @@ public class PurchaseManager : MonoBehaviour
     {
         // Subscribed before BuyCurrency so that a completion raised during that call is still
         // received.
+        Purchaser.InAppPurchaseCurrencyCompleteEvent -= AddCurrency;
         Purchaser.InAppPurchaseCurrencyCompleteEvent += AddCurrency;
         m_purchaser.BuyCurrency(softCurrencyPackID, CurrencyType.Soft);
     }
 
     public void TryBuyHardCurrency(int hardCurrencyPackID)
     {
+        Purchaser.InAppPurchaseCurrencyCompleteEvent -= AddCurrency;
         Purchaser.InAppPurchaseCurrencyCompleteEvent += AddCurrency;
         m_purchaser.BuyCurrency(hardCurrencyPackID, CurrencyType.Hard);
     }
 
     public void TryBuyCurrencyBundle(int bundleCurrencyPackID)
     {
+        Purchaser.InAppPurchaseBundleCompleteEvent -= AddCurrencyBundle;
         Purchaser.InAppPurchaseBundleCompleteEvent += AddCurrencyBundle;
         m_purchaser.BuyCurrencyBundle(bundleCurrencyPackID);
     }
