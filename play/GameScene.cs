@@ -52,7 +52,7 @@ public static class GameScene
         Button pause = SceneKit.Button("Pause", ui.transform);
         Pause pauseControl = Add<Pause>(pause.gameObject);
         pause.onClick.AddListener(pauseControl.OnPause);
-        Label(pause.transform, "race_pause");
+        Label("Text", pause.transform, "race_pause");
         Set(gameControl, "m_pauseButton", pause.gameObject);
         LeverArmControl lever = Lever(ui.transform);
         PumpJet(ui.transform);
@@ -288,7 +288,7 @@ public static class GameScene
         GameObject panel = Ui("Panel", pumpJet.transform, false);
         Button button = SceneKit.Button("Button", panel.transform, pumpJet.OnActive);
         button.onClick.AddListener(() => button.interactable = false);
-        Label(button.transform, "nitrous");
+        Label("Text", button.transform, "nitrous");
         Image circle = Image("Circle", panel.transform);
         circle.fillAmount = 1f;
         Set(pumpJet, "m_pumpJetPanel", panel);
@@ -343,8 +343,8 @@ public static class GameScene
         Set(statistic, "m_resultTextColors", new[] { Color.white, Color.gray });
         Set(statistic, "m_resultTextShadowColors", new[] { Color.black, Color.black });
         Set(statistic, "m_resultTextBGColors", new[] { Color.green, Color.red });
-        Label(panel.transform, "race_reward", "RewardTitle");
-        Label(SceneKit.Button("MenuButton", panel.transform, statistic.OpenMenu).transform, "menu_continue");
+        Label("RewardTitle", panel.transform, "race_reward");
+        Label("Text", SceneKit.Button("MenuButton", panel.transform, statistic.OpenMenu).transform, "menu_continue");
         return statistic;
     }
 
@@ -354,7 +354,7 @@ public static class GameScene
         GameObject root = Ui("Tutorial", ui);
         TutorialControl control = Add<TutorialControl>(root);
         Button close = SceneKit.Button("CloseHint", root.transform);
-        Label(close.transform, "menu_ok");
+        Label("Text", close.transform, "menu_ok");
         close.gameObject.SetActive(false);
         Set(control, "m_closeButton", close);
         Set(control, "m_tempNotAllowLever", Ui("LeverBlocker", root.transform, false));
@@ -393,17 +393,12 @@ public static class GameScene
         {
             Set(start, "m_attractTo" + fields[i], startParts[i]);
         }
-        Label(startParts[1].transform, "yacht_icon_text_hint");
-        Label(startParts[3].transform, "good_zone_text_hint");
-        Label(startParts[5].transform, "good_starting_game");
+        Label("Text", startParts[1].transform, "yacht_icon_text_hint");
+        Label("Text", startParts[3].transform, "good_zone_text_hint");
+        Label("Text", startParts[5].transform, "good_starting_game");
         Text circleText = Text("CircleText", start.transform);
         circleText.gameObject.SetActive(false);
         Set(start, "m_startingGameText", circleText);
         Set(start, "m_colorsForText", new[] { Color.green, Color.red });
-    }
-
-    private static void Label(Transform parent, string key, string name = "Text")
-    {
-        Text(name, parent).gameObject.AddComponent<LocalizedText>().key = key;
     }
 }

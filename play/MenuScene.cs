@@ -63,7 +63,7 @@ public static partial class MenuScene
         Image overlay = SceneKit.Image("Loader", loader.transform);
         SceneKit.Add<LoadingYachtController>(overlay.gameObject);
         overlay.gameObject.SetActive(false);
-        Label("Text", overlay.transform, "menu_loading");
+        SceneKit.Label("Text", overlay.transform, "menu_loading");
         SceneKit.Add<TutorialFunnel>(SceneKit.Go("TutorialFunnel", root.transform));
     }
 
@@ -82,7 +82,7 @@ public static partial class MenuScene
             animator.AddClip("IsLeft", 0.5f, item.EndAnimation);
             animator.AddClip("IsBackward", 0.5f);
             animator.AddClip("IsForward", 0.5f);
-            Label("Title", Ui("Content", screen, i == 0), titles[i]);
+            SceneKit.Label("Title", Ui("Content", screen, i == 0), titles[i]);
         }
         Button back = Nav("BackButton", ui, () => ScreenController.Instance.LaunchOpenScreenByIndex(0), "menu_back");
         back.gameObject.SetActive(false);
@@ -110,7 +110,7 @@ public static partial class MenuScene
             "m_gradientMaterial", new Material { name = "Gradient" }, "m_gradientLeftColors", Classes, "m_gradientRightColors", Classes);
 
         Transform refill = Ui("EnergyRefill", ui, false);
-        Label("Title", refill, "menu_fuel");
+        SceneKit.Label("Title", refill, "menu_fuel");
         Button video = Btn("VideoButton", refill, () => EnergyController.Instance.ShowAdsForReward(), "menu_video");
         Button buy = Btn("BuyButton", refill, () => EnergyController.Instance.EnergyRefillPurchase(), "menu_refill");
         Btn("CloseButton", refill, () => EnergyController.Instance.CloseEnergyPanel(), "menu_close");
@@ -123,7 +123,7 @@ public static partial class MenuScene
         mask.anchorMax = new Vector2(1, 0.2f);
         Text filled = SceneKit.Text("Text", mask);
         Transform panel = Ui("LevelUp", ui, false);
-        Label("Title", panel, "menu_level_up");
+        SceneKit.Label("Title", panel, "menu_level_up");
         Text levelText = SceneKit.Text("Level", panel);
         Text reward = SceneKit.Text("Reward", panel);
         Btn("CloseButton", panel, () => ExperienceController.Instance.CloseLevelPanel(), "menu_close");
@@ -211,7 +211,7 @@ public static partial class MenuScene
         Transform choose = Ui("Choose", shop, false);
         Text chooseText = SceneKit.Text("Text", SceneKit.Button("Button", choose, () => ShopController.Instance.SetActiveOfYacht()).transform);
         Transform locked = Ui("Locked", shop, false);
-        Label("Text", locked, "menu_locked");
+        SceneKit.Label("Text", locked, "menu_locked");
         Comp<ShopButtonsView>(right.gameObject, "m_purchasePanel", purchase.gameObject, "m_choosePanel", choose.gameObject,
             "m_disabledPanel", locked.gameObject, "m_chooseButtonText", chooseText, "m_softPriceButtonText", soft, "m_hardPriceButtonText", hard);
 
@@ -225,7 +225,7 @@ public static partial class MenuScene
             Transform bar = Ui("Bar", slot);
             SceneKit.Image("Next", bar);
             SceneKit.Image("Current", bar);
-            Label("Name", slot, SpecKeys[i]);
+            SceneKit.Label("Name", slot, SpecKeys[i]);
         }
         Comp<SpecsView>(right.gameObject, "m_titleColors", new[] { Color.white, Green, Color.clear }, "m_specsPanel", specs);
         Comp<PanelRightView>(right.gameObject, "m_animator", animator, "m_panels", new[] { main.gameObject, upgrade.gameObject, shop.gameObject },
@@ -284,17 +284,10 @@ public static partial class MenuScene
         return SceneKit.Add<T>(SceneKit.Go(typeof(T).Name, root));
     }
 
-    private static Text Label(string name, Transform parent, string key)
-    {
-        Text text = SceneKit.Text(name, parent);
-        SceneKit.Add<LocalizedText>(text.gameObject).key = key;
-        return text;
-    }
-
     private static Button Btn(string name, Transform parent, UnityAction onClick, string key)
     {
         Button button = SceneKit.Button(name, parent, onClick);
-        Label("Text", button.transform, key);
+        SceneKit.Label("Text", button.transform, key);
         return button;
     }
 
@@ -313,7 +306,7 @@ public static partial class MenuScene
         GameObject go = SceneKit.Image(name, parent).gameObject;
         Toggle toggle = SceneKit.Add<Toggle>(go);
         toggle.onValueChanged.AddListener(onChange);
-        Label("Text", go.transform, key);
+        SceneKit.Label("Text", go.transform, key);
         toggle.graphic = SceneKit.Text("Check", go.transform, "✓");
         return toggle;
     }

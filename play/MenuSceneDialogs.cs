@@ -34,7 +34,7 @@ public static partial class MenuScene
 
         Transform rate = Ui("RateApp", ui);
         panel = Ui("Panel", rate, false);
-        Label("Text", panel, "menu_rate_text");
+        SceneKit.Label("Text", panel, "menu_rate_text");
         Btn("RateButton", panel, () => RateAppController.Instance.RateApp(), "menu_rate");
         Btn("LaterButton", panel, () => RateAppController.Instance.CloseRateAppDialog(), "menu_later");
         Comp<RateAppView>(rate.gameObject, "m_rateAppScreen", panel.gameObject);

@@ -84,7 +84,7 @@ public static partial class MenuScene
     {
         Transform preview = Ui("Preview", panel);
         Transform single = Ui("Single", preview, false);
-        Label("Title", single, "menu_single");
+        SceneKit.Label("Title", single, "menu_single");
         Text progress = SceneKit.Text("Progress", single);
         Text singleReputation = SceneKit.Text("Reputation", single);
         Image bar = SceneKit.Image("Bar", single);
@@ -92,7 +92,7 @@ public static partial class MenuScene
         Btn("CloseButton", single, () => MapController.Instance.CloseRacePreview(), "menu_close");
 
         Transform career = Ui("Career", preview, false);
-        Label("Title", career, "menu_career");
+        SceneKit.Label("Title", career, "menu_career");
         Text careerReputation = SceneKit.Text("Reputation", career);
         Text careerSoft = SceneKit.Text("Soft", career);
         Transform faces = Ui("Faces", career);
@@ -113,7 +113,7 @@ public static partial class MenuScene
 
         Transform zone = Ui("UpgradeZone", panel);
         Transform upgrade = Ui("Panel", zone, false);
-        Label("Title", upgrade, "menu_upgrade");
+        SceneKit.Label("Title", upgrade, "menu_upgrade");
         Button start = SceneKit.Button("UpgradeButton", upgrade, () => MapController.Instance.CloseUpgradePreview());
         Btn("CloseButton", upgrade, () => MapController.Instance.CloseUpgradePreview(), "menu_close");
         Comp<UpgradeZoneView>(zone.gameObject, "m_upgradePreview", upgrade.gameObject,

@@ -48,6 +48,16 @@ public static class SceneKit
         return label;
     }
 
+    /// <summary>
+    /// A text that LocalizedText fills with the value of its key.
+    /// </summary>
+    public static Text Label(string name, Transform parent, string key)
+    {
+        Text text = Text(name, parent);
+        text.gameObject.AddComponent<LocalizedText>().key = key;
+        return text;
+    }
+
     public static Image Image(string name, Transform parent)
     {
         return Go(name, parent).AddComponent<Image>();

@@ -65,8 +65,7 @@ namespace UnityEngine
         }
 
         // ---- messages ----
-        sealed class Messages { public Dictionary<string, MethodInfo> Map = new Dictionary<string, MethodInfo>(); }
-        static readonly Dictionary<Type, Messages> s_messages = new Dictionary<Type, Messages>();
+        static readonly Dictionary<(Type, string), MethodInfo> s_messages = new Dictionary<(Type, string), MethodInfo>();
         internal static MethodInfo FindMethod(Type t, string name)
         {
             for (; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -78,8 +77,7 @@ namespace UnityEngine
         }
         static MethodInfo Message(Type t, string name)
         {
-            if (!s_messages.TryGetValue(t, out var ms)) s_messages[t] = ms = new Messages();
-            if (!ms.Map.TryGetValue(name, out var m)) ms.Map[name] = m = FindMethod(t, name);
+            if (!s_messages.TryGetValue((t, name), out var m)) s_messages[(t, name)] = m = FindMethod(t, name);
             return m;
         }
         internal static bool Send(MonoBehaviour b, string name, object arg = null)
