@@ -43,6 +43,18 @@ public static class Kit
     }
 
     /// <summary>
+    /// A returning player: a new profile that change sets up, saved, at the next start of the app.
+    /// </summary>
+    public static void Returning(Action<ProfileModel> change)
+    {
+        Boot();
+        change(ProfileController.Instance);
+        ProfileController.Instance.Save();
+        Boot("Menu", true);
+        Run("wait 1.2");
+    }
+
+    /// <summary>
     /// The game's static state, as a new process of the app has it: no event subscribers, singletons,
     /// store connection or profile of an earlier start.
     /// </summary>

@@ -15,19 +15,18 @@ public class RaceTests
     /// </summary>
     private static void Player()
     {
-        Kit.Boot();
-        ProfileModel profile = ProfileController.Instance;
-        profile.AddCurrency(3000, CurrencyType.Soft, false);
-        ScreenController.Instance.LaunchOpenScreenByIndex(2);
-        Kit.Run("wait 1");
-        ShopController.Instance.YachtPurchaseBySoft();
-        ShopController.Instance.SetActiveOfYacht();
-        profile.CompleteRaceCareer();
-        profile.InitNewZone(0, Host.Now);
-        profile.AddNewLevel(2, 0);
-        profile.TutorialCompleted = true;
-        profile.Save();
-        Kit.Boot("Menu", true);
+        Kit.Returning(profile =>
+        {
+            profile.AddCurrency(3000, CurrencyType.Soft, false);
+            ScreenController.Instance.LaunchOpenScreenByIndex(2);
+            Kit.Run("wait 1");
+            ShopController.Instance.YachtPurchaseBySoft();
+            ShopController.Instance.SetActiveOfYacht();
+            profile.CompleteRaceCareer();
+            profile.InitNewZone(0, Host.Now);
+            profile.AddNewLevel(2, 0);
+            profile.TutorialCompleted = true;
+        });
     }
 
     /// <summary>

@@ -24,12 +24,11 @@ public class ServicesTests
     /// </summary>
     private static void AfterTutorialRace()
     {
-        Kit.Boot();
-        ProfileController.Instance.SetStoryIndex(1);
-        ProfileController.Instance.AddCurrency(5000, CurrencyType.Soft, false);
-        ProfileController.Instance.Save();
-        Kit.Boot("Menu", true);
-        Kit.Run("wait 1.2");
+        Kit.Returning(profile =>
+        {
+            profile.SetStoryIndex(1);
+            profile.AddCurrency(5000, CurrencyType.Soft, false);
+        });
     }
 
     /// <summary>

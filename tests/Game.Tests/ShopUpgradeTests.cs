@@ -17,19 +17,17 @@ public class ShopUpgradeTests
     /// </summary>
     private static ProfileModel Owner(int soft, int hard = 0, int experience = 0, bool yacht = true)
     {
-        Kit.Boot();
-        ProfileModel profile = ProfileController.Instance;
-        if (yacht)
+        Kit.Returning(profile =>
         {
-            profile.YachtPurchaseById(0, 0, CurrencyType.Soft);
-        }
-        profile.AddCurrency(soft, CurrencyType.Soft, false);
-        profile.AddCurrency(hard, CurrencyType.Hard, false);
-        profile.AddExperience(experience);
-        profile.TutorialCompleted = true;
-        profile.Save();
-        Kit.Boot("Menu", true);
-        Kit.Run("wait 1.2");
+            if (yacht)
+            {
+                profile.YachtPurchaseById(0, 0, CurrencyType.Soft);
+            }
+            profile.AddCurrency(soft, CurrencyType.Soft, false);
+            profile.AddCurrency(hard, CurrencyType.Hard, false);
+            profile.AddExperience(experience);
+            profile.TutorialCompleted = true;
+        });
         return ProfileController.Instance;
     }
 
