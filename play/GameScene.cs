@@ -103,9 +103,15 @@ public static class GameScene
         }
     }
 
-    private static GameObject[] Children(Transform parent, params string[] names)
+    // One hidden child of the view per name, each set into the view's field of the same index.
+    private static GameObject[] Children(Component view, string[] names, params string[] fields)
     {
-        return Array.ConvertAll(names, name => Ui(name, parent, false));
+        GameObject[] parts = Array.ConvertAll(names, name => Ui(name, view.transform, false));
+        for (int i = 0; i < fields.Length; i++)
+        {
+            Set(view, fields[i], parts[i]);
+        }
+        return parts;
     }
 
     // The yacht's parent carries the start/forward Animator, the wave reaction its foam.
@@ -361,38 +367,27 @@ public static class GameScene
         Set(control, "m_pause", pause);
 
         AttractToLeverView lever = Add<AttractToLeverView>(Ui("Lever", root.transform));
-        GameObject[] leverParts = Children(lever.transform, "Panel", "TextPanel", "NPC", "Hand", "Arrow");
-        Set(lever, "m_attractToLeverPanel", leverParts[0]);
-        Set(lever, "m_attractToLeverTextPanel", leverParts[1]);
-        Set(lever, "m_attractToLeverNPC", leverParts[2]);
-        Set(lever, "m_attractToLeverHand", leverParts[3]);
-        Set(lever, "m_attractToLeverArrow", leverParts[4]);
+        GameObject[] leverParts = Children(lever, new[] { "Panel", "TextPanel", "NPC", "Hand", "Arrow" },
+            "m_attractToLeverPanel", "m_attractToLeverTextPanel", "m_attractToLeverNPC", "m_attractToLeverHand",
+            "m_attractToLeverArrow");
         Set(lever, "m_leverText", Text("Text", leverParts[1].transform));
 
         AttractToIndicatorView indicator = Add<AttractToIndicatorView>(Ui("Indicator", root.transform));
-        GameObject[] indicatorParts = Children(indicator.transform, "Panel", "FirstWaveArrow", "CurrentStateArrow", "TextPanel", "NPC");
-        Set(indicator, "m_attractToIndicatorPanel", indicatorParts[0]);
-        Set(indicator, "m_attractToFirstWaveArrow", indicatorParts[1]);
-        Set(indicator, "m_attractToCurrentStateArrow", indicatorParts[2]);
-        Set(indicator, "m_indicatorTextPanel", indicatorParts[3]);
-        Set(indicator, "m_npc", indicatorParts[4]);
+        GameObject[] indicatorParts = Children(indicator,
+            new[] { "Panel", "FirstWaveArrow", "CurrentStateArrow", "TextPanel", "NPC" }, "m_attractToIndicatorPanel",
+            "m_attractToFirstWaveArrow", "m_attractToCurrentStateArrow", "m_indicatorTextPanel", "m_npc");
         Set(indicator, "m_indicatorText", Text("Text", indicatorParts[3].transform));
 
         AttractToPumpJetView pumpJet = Add<AttractToPumpJetView>(Ui("PumpJet", root.transform));
-        GameObject[] pumpJetParts = Children(pumpJet.transform, "Panel", "Arrow");
-        Set(pumpJet, "m_attractToPumpJetPanel", pumpJetParts[0]);
-        Set(pumpJet, "m_attractToPumpJet", pumpJetParts[1]);
+        GameObject[] pumpJetParts = Children(pumpJet, new[] { "Panel", "Arrow" }, "m_attractToPumpJetPanel",
+            "m_attractToPumpJet");
         Set(pumpJet, "m_attractToPumpJetText", Text("Text", pumpJetParts[0].transform));
 
         AttractToStartingGameView start = Add<AttractToStartingGameView>(Ui("StartingGame", root.transform));
-        GameObject[] startParts = Children(start.transform, "Panel", "YachtIconTextPanel", "YachtIconArrow",
-            "GoodZoneTextPanel", "GoodZoneArrow", "FinishTextPanel", "FinishArrow");
-        string[] fields = { "StartingGamePanel", "YachtIconTextPanel", "YachtIconArrow", "GoodZoneTextPanel",
-            "GoodZoneArrow", "StartingGameFinishTextPanel", "StartingGameFinishArrow" };
-        for (int i = 0; i < fields.Length; i++)
-        {
-            Set(start, "m_attractTo" + fields[i], startParts[i]);
-        }
+        GameObject[] startParts = Children(start, new[] { "Panel", "YachtIconTextPanel", "YachtIconArrow",
+            "GoodZoneTextPanel", "GoodZoneArrow", "FinishTextPanel", "FinishArrow" }, "m_attractToStartingGamePanel",
+            "m_attractToYachtIconTextPanel", "m_attractToYachtIconArrow", "m_attractToGoodZoneTextPanel",
+            "m_attractToGoodZoneArrow", "m_attractToStartingGameFinishTextPanel", "m_attractToStartingGameFinishArrow");
         Label("Text", startParts[1].transform, "yacht_icon_text_hint");
         Label("Text", startParts[3].transform, "good_zone_text_hint");
         Label("Text", startParts[5].transform, "good_starting_game");
