@@ -12,10 +12,7 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 
@@ -24,16 +21,12 @@ namespace GoogleMobileAds.Api
         private readonly string m_adUnitId;
         private bool m_loaded;
 
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<EventArgs> OnAdClosed;
-
         public InterstitialAd(string adUnitId) { m_adUnitId = adUnitId; }
 
         public void LoadAd(AdRequest request)
         {
             m_loaded = true;
             UnityEngine.Host.Log("[AdMob] interstitial loaded " + m_adUnitId);
-            OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
 
         public bool IsLoaded() { return m_loaded; }
@@ -43,7 +36,6 @@ namespace GoogleMobileAds.Api
             if (!m_loaded) return;
             m_loaded = false;
             UnityEngine.Host.Log("[AdMob] interstitial shown " + m_adUnitId);
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
         public void Destroy()

@@ -8,8 +8,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
-        public int sortingOrder;
-        public string sortingLayerName = "Default";
         Material m_material;
         public Material material { get => m_material ??= new Material { name = "Material (Instance)" }; set => m_material = value; }
         public Material sharedMaterial { get => material; set => m_material = value; }
@@ -18,14 +16,11 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize = 5f;
-        public bool orthographic = true;
-        public Color backgroundColor = Color.black;
         public static Camera main
         {
             get
@@ -38,14 +33,8 @@ namespace UnityEngine
         }
     }
 
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode;
-        public int sortingOrder;
-        public bool overrideSorting;
-        public float scaleFactor = 1f;
-        public Camera worldCamera;
     }
 
     public class Collider2D : Behaviour
@@ -61,64 +50,29 @@ namespace UnityEngine
     // Particle systems only keep their state (nothing is drawn).
     public class ParticleSystem : Component
     {
-        bool m_playing, m_paused;
-        internal float m_arc = 360f, m_radius = 1f, m_angle = 25f;
-        internal float m_startSize = 1f, m_startSpeed = 5f, m_startLifetime = 5f, m_simulationSpeed = 1f, m_rate = 10f;
-        internal bool m_loop = true, m_emission = true;
+        bool m_playing;
+        internal float m_arc = 360f;
+        internal float m_startSize = 1f, m_startSpeed = 5f, m_startLifetime = 5f;
         internal float m_gravity;
         public float startLifetime { get => m_startLifetime; set => m_startLifetime = value; }
         public float startSpeed { get => m_startSpeed; set => m_startSpeed = value; }
         public float startSize { get => m_startSize; set => m_startSize = value; }
         public float gravityModifier { get => m_gravity; set => m_gravity = value; }
-        public bool isPlaying => m_playing && !m_paused;
-        public bool isPaused => m_paused;
-        public bool isStopped => !m_playing;
-        public void Play() => Play(true);
-        public void Play(bool withChildren) { m_playing = true; m_paused = false; if (withChildren) ForChildren(p => p.Play(false)); }
-        public void Stop() => Stop(true);
-        public void Stop(bool withChildren) { m_playing = false; m_paused = false; if (withChildren) ForChildren(p => p.Stop(false)); }
-        public void Pause() => Pause(true);
-        public void Pause(bool withChildren) { if (m_playing) m_paused = true; if (withChildren) ForChildren(p => p.Pause(false)); }
-        public void Clear() => Clear(true);
-        public void Clear(bool withChildren) { }
-        void ForChildren(Action<ParticleSystem> a)
+        public bool isPlaying => m_playing;
+        // Play and Stop also play and stop the child systems.
+        public void Play() => SetPlaying(true);
+        public void Stop() => SetPlaying(false);
+        void SetPlaying(bool playing)
         {
-            foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) if (p != this) a(p);
+            foreach (var p in GetComponentsInChildren<ParticleSystem>(true)) p.m_playing = playing;
         }
         public ShapeModule shape => new ShapeModule(this);
-        public MainModule main => new MainModule(this);
-        public EmissionModule emission => new EmissionModule(this);
 
         public struct ShapeModule
         {
             readonly ParticleSystem m_ps;
             internal ShapeModule(ParticleSystem ps) { m_ps = ps; }
             public float arc { get => m_ps.m_arc; set => m_ps.m_arc = value; }
-            public float radius { get => m_ps.m_radius; set => m_ps.m_radius = value; }
-            public float angle { get => m_ps.m_angle; set => m_ps.m_angle = value; }
-        }
-        public struct MainModule
-        {
-            readonly ParticleSystem m_ps;
-            internal MainModule(ParticleSystem ps) { m_ps = ps; }
-            public MinMaxCurve startSize { get => m_ps.m_startSize; set => m_ps.m_startSize = value.constant; }
-            public MinMaxCurve startSpeed { get => m_ps.m_startSpeed; set => m_ps.m_startSpeed = value.constant; }
-            public MinMaxCurve startLifetime { get => m_ps.m_startLifetime; set => m_ps.m_startLifetime = value.constant; }
-            public float simulationSpeed { get => m_ps.m_simulationSpeed; set => m_ps.m_simulationSpeed = value; }
-            public bool loop { get => m_ps.m_loop; set => m_ps.m_loop = value; }
-        }
-        public struct EmissionModule
-        {
-            readonly ParticleSystem m_ps;
-            internal EmissionModule(ParticleSystem ps) { m_ps = ps; }
-            public bool enabled { get => m_ps.m_emission; set => m_ps.m_emission = value; }
-            public MinMaxCurve rateOverTime { get => m_ps.m_rate; set => m_ps.m_rate = value.constant; }
-        }
-        public struct MinMaxCurve
-        {
-            public float constant, constantMin, constantMax;
-            public MinMaxCurve(float constant) { this.constant = constantMin = constantMax = constant; }
-            public static implicit operator MinMaxCurve(float f) => new MinMaxCurve(f);
         }
     }
 
@@ -148,7 +102,6 @@ namespace UnityEngine
             m_params[name] = !m_clips.ContainsKey(name);   // a clip consumes the trigger
             Enter(name, 0);
         }
-        public void ResetTrigger(string name) => m_params[name] = false;
         public void SetBool(string name, bool value)
         {
             bool was = GetBool(name);
@@ -159,7 +112,6 @@ namespace UnityEngine
         public void SetFloat(string name, float value) => m_params[name] = value;
         public float GetFloat(string name) => m_params.TryGetValue(name, out var v) && v is float f ? f : 0f;
         public void SetInteger(string name, int value) => m_params[name] = value;
-        public int GetInteger(string name) => m_params.TryGetValue(name, out var v) && v is int i ? i : 0;
         public void Play(string stateName) => Play(stateName, -1, 0f);
         public void Play(string stateName, int layer) => Play(stateName, layer, 0f);
         public void Play(string stateName, int layer, float normalizedTime) => Enter(stateName, Math.Max(0f, normalizedTime));
@@ -206,17 +158,8 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> m_states = new Dictionary<string, AnimationState>();
-        public WrapMode wrapMode;
         public AnimationState this[string name] => m_states.TryGetValue(name, out var s) ? s : null;
-        public void AddClip(string name, float length) => m_states[name] = new AnimationState { name = name, length = length, wrapMode = wrapMode };
-        public bool isPlaying { get { foreach (var s in m_states.Values) if (s.enabled) return true; return false; } }
-        public bool Play(string name)
-        {
-            var s = this[name]; if (s == null) return false;
-            foreach (var o in m_states.Values) o.enabled = false;
-            s.enabled = true; s.time = 0; return true;
-        }
-        public void Stop() { foreach (var s in m_states.Values) { s.enabled = false; s.time = 0; } }
+        public void AddClip(string name, float length) => m_states[name] = new AnimationState { name = name, length = length };
         internal void Tick(float dt)
         {
             foreach (var s in m_states.Values)
@@ -236,7 +179,6 @@ namespace UnityEngine
         public float length, time, speed = 1f, weight;
         public bool enabled;
         public WrapMode wrapMode;
-        public float normalizedTime { get => length > 0 ? time / length : 0; set => time = value * length; }
     }
 
     // Immediate-mode GUI: only keeps state (OnGUI is not called by the console host).
@@ -253,7 +195,7 @@ namespace UnityEngine
     }
 
     // WWW: a real HTTP GET, done when constructed (short timeout).
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         public string url { get; }
         public string text { get; private set; } = "";
@@ -272,6 +214,5 @@ namespace UnityEngine
             }
             catch (Exception e) { error = e.GetBaseException().Message; }
         }
-        public void Dispose() { }
     }
 }

@@ -20,7 +20,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (var g in LiveObjects()) MarkDestroyed(g);
+            foreach (var g in Roots) MarkDestroyed(g);
             Roots.Clear(); s_pending.Clear(); s_timed.Clear(); s_coroutines.Clear(); s_touching.Clear();
             Suspended = 0; InFrame = false;
         }
@@ -87,7 +87,7 @@ namespace UnityEngine
             try
             {
                 var r = m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg });
-                if (r is IEnumerator e && name == "Start") StartCoroutine(b, e, null);
+                if (r is IEnumerator e && name == "Start") StartCoroutine(b, e);
             }
             catch (TargetInvocationException ex) { LogException(ex.InnerException); }
             return true;
@@ -161,7 +161,7 @@ namespace UnityEngine
             switch (o)
             {
                 case GameObject g:
-                    var all = Subtree(g).ToList();
+                    var all = Subtree(g);
                     if (g.activeInHierarchy && !IsAsset(g)) Deactivate(g);
                     foreach (var x in all) foreach (var b in x.m_components.OfType<MonoBehaviour>().ToList()) if (b.m_awoken) Send(b, "OnDestroy");
                     if (g.transform.m_parent != null) g.transform.m_parent.m_children.Remove(g.transform); else Roots.Remove(g);
@@ -187,7 +187,7 @@ namespace UnityEngine
         }
         static void MarkDestroyed(GameObject g)
         {
-            foreach (var x in Subtree(g).ToList())
+            foreach (var x in Subtree(g))
             {
                 x.m_destroyed = true;
                 foreach (var c in x.m_components) { c.m_destroyed = true; if (c is MonoBehaviour b) StopCoroutines(k => k.m_owner == b); }
@@ -236,11 +236,11 @@ namespace UnityEngine
             Triggers();
             RunCoroutines();
             foreach (var g in LiveObjects(true))
-                    foreach (var c in g.m_components.ToArray())
-                    {
-                        if (c is Animator a && a.enabled) a.Tick(Time.deltaTime);
-                        else if (c is Animation an && an.enabled) an.Tick(Time.deltaTime);
-                    }
+                foreach (var c in g.m_components.ToArray())
+                {
+                    if (c is Animator a && a.enabled) a.Tick(Time.deltaTime);
+                    else if (c is Animation an && an.enabled) an.Tick(Time.deltaTime);
+                }
             foreach (var b in Behaviours()) if (b.m_started && b.m_onEnabled && !b.m_destroyed) Send(b, "LateUpdate");
             SceneManagement.SceneManager.TickAsync();
             EndOfFrame();
@@ -286,7 +286,7 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e, string method)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e)
         {
             if (e == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -294,7 +294,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { m_owner = owner, m_root = e, m_method = method };
+            var co = new Coroutine { m_owner = owner };
             co.m_stack.Push(e);
             s_coroutines.Add(co);
             Step(co);
@@ -323,7 +323,6 @@ namespace UnityEngine
                 if (y is IEnumerator inner && !(y is CustomYieldInstruction)) { co.m_stack.Push(inner); continue; }
                 co.m_wait = y; co.m_frame = Time.frameCount;
                 if (y is WaitForSeconds w) co.m_until = Time.time + w.m_seconds;
-                if (y is WaitForSecondsRealtime wr) co.m_until = Time.realtimeSinceStartup + wr.m_seconds;
                 return;
             }
         }
@@ -333,7 +332,6 @@ namespace UnityEngine
             switch (co.m_wait)
             {
                 case WaitForSeconds _: return Time.time >= co.m_until;
-                case WaitForSecondsRealtime _: return Time.realtimeSinceStartup >= co.m_until;
                 case Coroutine other: return other.m_done;
                 case AsyncOperation op: return op.isDone;
                 case CustomYieldInstruction cy: return !cy.keepWaiting;
@@ -345,10 +343,10 @@ namespace UnityEngine
             foreach (var co in s_coroutines.ToList())
                 if (!co.m_done && co.m_owner && co.m_owner.gameObject.activeInHierarchy && Ready(co)) Step(co);
         }
-        internal static IEnumerator Later(MonoBehaviour b, string method, float time, float repeat)
+        internal static IEnumerator Later(MonoBehaviour b, string method, float time)
         {
             yield return new WaitForSeconds(time);
-            do { Send(b, method); if (repeat >= 0) yield return new WaitForSeconds(repeat); } while (repeat >= 0);
+            Send(b, method);
         }
 
         // ---- Instantiate ----

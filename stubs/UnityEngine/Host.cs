@@ -112,7 +112,7 @@ namespace UnityEngine
             if (!g.activeInHierarchy) { Log(verb + ": " + path + " is not active"); return false; }
             var handlers = g.m_components.Where(c => (down ? c is IPointerDownHandler : c is IPointerUpHandler) && (!(c is Behaviour b) || b.enabled)).ToList();
             if (handlers.Count == 0) { Log(verb + ": no pointer handler on " + path); return false; }
-            var data = new PointerEventData(EventSystem.current) { position = (Vector2)g.transform.position, pointerPress = g };
+            var data = new PointerEventData(EventSystem.current);
             foreach (var h in handlers)
                 Act(() => { if (down) ((IPointerDownHandler)h).OnPointerDown(data); else ((IPointerUpHandler)h).OnPointerUp(data); });
             return true;

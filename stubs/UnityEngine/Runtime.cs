@@ -16,36 +16,26 @@ namespace UnityEngine
         static float s_timeScale = 1f;
         public static float timeScale { get => s_timeScale; set => s_timeScale = Math.Max(0f, value); }
         public static float deltaTime => Frame * s_timeScale;
-        public static float unscaledDeltaTime => Frame;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static float timeSinceLevelLoad { get; private set; }
-        public static float realtimeSinceStartup => (float)s_real;
         public static int frameCount { get; private set; }
         internal static double s_real;   // simulated seconds since start (frames + away time)
 
         internal static void Advance()
         {
             frameCount++;
-            time += deltaTime; unscaledTime += Frame; timeSinceLevelLoad += deltaTime; s_real += Frame;
+            time += deltaTime; timeSinceLevelLoad += deltaTime; s_real += Frame;
         }
         internal static void LevelLoaded() => timeSinceLevelLoad = 0;
-        internal static void Reset() { s_timeScale = 1; time = unscaledTime = timeSinceLevelLoad = 0; frameCount = 0; s_real = 0; }
+        internal static void Reset() { s_timeScale = 1; time = timeSinceLevelLoad = 0; frameCount = 0; s_real = 0; }
     }
 
     public static class Debug
     {
         static string Text(object m) => m == null ? "Null" : m.ToString();
         public static void Log(object message) => Host.Log(Text(message));
-        public static void Log(object message, Object context) => Log(message);
-        public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogWarning(object message) => Host.Log("Warning: " + Text(message));
-        public static void LogWarning(object message, Object context) => LogWarning(message);
         public static void LogError(object message) => Host.Log("Error: " + Text(message));
-        public static void LogError(object message, Object context) => LogError(message);
-        public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
-        public static void LogException(Exception e) => Engine.LogException(e);
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
@@ -67,8 +57,6 @@ namespace UnityEngine
             string.Equals(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), "ru", StringComparison.OrdinalIgnoreCase) ? SystemLanguage.Russian : SystemLanguage.English;
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
-        public static string version => "1.0";
         public static void OpenURL(string url) => Host.Log("Application.OpenURL " + url);
         public static void Quit() => Host.Log("Application.Quit");
     }
@@ -82,14 +70,12 @@ namespace UnityEngine
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public struct Touch
     {
-        public int fingerId;
-        public Vector2 position, deltaPosition;
+        public Vector2 position;
         public TouchPhase phase;
     }
     public static class Input
     {
         public static Touch[] touches => new Touch[0];   // the console host has no touch screen
-        public static int touchCount => 0;
         public static Touch GetTouch(int index) => touches[index];
     }
 
@@ -118,9 +104,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
         public static float GetFloat(string key, float defaultValue = 0f) => Data.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Data.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => Data.ContainsKey(key);
-        public static void DeleteKey(string key) { Data.Remove(key); Save(); }
-        public static void DeleteAll() { Data.Clear(); Save(); }
         public static void Save()
         {
             var o = new JObject();
@@ -171,23 +154,17 @@ namespace UnityEngine
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
         public static object FromJson(string json, Type type) => JsonConvert.DeserializeObject(json, type, s_settings);
         public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, s_settings);
-        public static string ToJson(object obj) => ToJson(obj, false);
-        public static string ToJson(object obj, bool prettyPrint) =>
-            obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_settings);
     }
 
     public class ScriptableObject : Object
     {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
         public static ScriptableObject CreateInstance(Type type) => (ScriptableObject)Activator.CreateInstance(type, true);
     }
     public class TextAsset : Object
     {
         string m_text;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { m_text = text; }
         public string text => m_text;
-        public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(m_text);
         public override string ToString() => m_text;
     }
     public class Texture : Object
@@ -200,23 +177,9 @@ namespace UnityEngine
     }
     public class Sprite : Object
     {
-        public Texture2D texture;
-        public Rect rect;
-    }
-    public class AudioClip : Object
-    {
-        public float length;
-    }
-    public class Shader : Object
-    {
-        public static Shader Find(string name) => new Shader { name = name };
     }
     public class Material : Object
     {
-        public Shader shader;
-        public Material() { }
-        public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
-        public Material(Material source) { shader = source.shader; foreach (var kv in source.m_props) m_props[kv.Key] = kv.Value; }
         readonly Dictionary<string, object> m_props = new Dictionary<string, object>();
         public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
         public void SetFloat(string name, float value) => m_props[name] = value;
@@ -260,7 +223,6 @@ namespace UnityEngine
             return null;
         }
         public static T[] LoadAll<T>(string path) where T : Object => LoadAll(path, typeof(T)).Cast<T>().ToArray();
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
         public static Object[] LoadAll(string path, Type type)
         {
             string p = path.Trim('/');
@@ -273,7 +235,6 @@ namespace UnityEngine
             return Engine.LiveObjects().Concat(assets).SelectMany(g => new Object[] { g }.Concat(g.m_components)).OfType<T>().ToArray();
         }
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { m_done = true };
-        public static void UnloadAsset(Object asset) { }
 
         static Object Asset(string file, Type want)
         {
@@ -282,7 +243,7 @@ namespace UnityEngine
             Func<Object> make;
             switch (ext)
             {
-                case ".json": case ".txt": case ".bytes": case ".csv": case ".xml":
+                case ".json":
                     string text = File.ReadAllText(file);
                     Type so = ScriptableType(text);
                     if (so != null && want.IsAssignableFrom(so))
@@ -292,12 +253,8 @@ namespace UnityEngine
                     }
                     else { kind = typeof(TextAsset); make = () => new TextAsset(text); }
                     break;
-                case ".png": case ".jpg": case ".jpeg":
-                    if (want == typeof(Texture2D) || want == typeof(Texture)) { kind = typeof(Texture2D); make = () => new Texture2D(1, 1); }
-                    else { kind = typeof(Sprite); make = () => new Sprite { texture = new Texture2D(1, 1) { name = name }, rect = new Rect(0, 0, 1, 1) }; }
-                    break;
-                case ".wav": case ".mp3": case ".ogg":
-                    kind = typeof(AudioClip); make = () => new AudioClip();
+                case ".png":
+                    kind = typeof(Sprite); make = () => new Sprite();
                     break;
                 case ".prefab":
                     kind = typeof(GameObject); make = () => Prefab(file, name);

@@ -13,7 +13,6 @@ namespace UnityEngine
         public bool isDone => m_done;
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Finish() { m_done = true; progress = 1f; completed?.Invoke(this); }
     }
@@ -28,10 +27,7 @@ namespace UnityEngine.SceneManagement
         internal int m_id;
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public int handle => m_id;
-        public bool isLoaded => m_id != 0 && (m_id == SceneManager.CurrentId || m_id == Engine.DdolScene);
         public bool IsValid() => m_id != 0;
-        public GameObject[] GetRootGameObjects() { var id = m_id; return Engine.Roots.Where(r => r.m_sceneId == id).ToArray(); }
         public static bool operator ==(Scene a, Scene b) => a.m_id == b.m_id;
         public static bool operator !=(Scene a, Scene b) => a.m_id != b.m_id;
         public override bool Equals(object o) => o is Scene s && s.m_id == m_id;
@@ -49,7 +45,6 @@ namespace UnityEngine.SceneManagement
         public static event UnityAction<Scene, Scene> activeSceneChanged;
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
         public static event UnityAction<Scene> sceneUnloaded;
-        public static int sceneCount => s_active == null ? 0 : 1;
 
         internal static void Register(string name, Action build)
         {

@@ -12,14 +12,12 @@ namespace UnityEngine.Events
 
     public abstract class UnityEventBase
     {
-        public int GetPersistentEventCount() => 0;
     }
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         List<UnityAction> m_calls = new List<UnityAction>();
         public void AddListener(UnityAction call) => m_calls.Add(call);
-        public void RemoveListener(UnityAction call) => m_calls.Remove(call);
         public void RemoveAllListeners() => m_calls.Clear();
         public void Invoke() { foreach (var c in m_calls.ToList()) c(); }
     }
@@ -28,7 +26,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction<T0>> m_calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => m_calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => m_calls.Remove(call);
         public void RemoveAllListeners() => m_calls.Clear();
         public void Invoke(T0 arg0) { foreach (var c in m_calls.ToList()) c(arg0); }
     }
@@ -37,7 +34,6 @@ namespace UnityEngine.Events
     {
         List<UnityAction<T0, T1>> m_calls = new List<UnityAction<T0, T1>>();
         public void AddListener(UnityAction<T0, T1> call) => m_calls.Add(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => m_calls.Remove(call);
         public void RemoveAllListeners() => m_calls.Clear();
         public void Invoke(T0 arg0, T1 arg1) { foreach (var c in m_calls.ToList()) c(arg0, arg1); }
     }
@@ -59,12 +55,7 @@ namespace UnityEngine.EventSystems
     }
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 position, pressPosition, delta;
-        public int pointerId, clickCount;
-        public InputButton button;
-        public GameObject pointerPress;
     }
     public interface IEventSystemHandler { }
     public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
@@ -80,30 +71,23 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public bool raycastTarget = true;
         public Material material;
         public RectTransform rectTransform => (RectTransform)transform;
     }
     public class MaskableGraphic : Graphic { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public class Text : MaskableGraphic
     {
         public string text = "";
         public int fontSize = 14;
-        public TextAnchor alignment;
     }
     public class Image : MaskableGraphic
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public Sprite overrideSprite { get => m_override ?? sprite; set => m_override = value; }
-        Sprite m_override;
         public Type type;
-        public bool preserveAspect;
         float m_fill = 1f;
         public float fillAmount { get => m_fill; set => m_fill = Mathf.Clamp01(value); }
-        public void SetNativeSize() { }
     }
 
     public class Selectable : UIBehaviour
@@ -111,7 +95,6 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public Graphic targetGraphic;
         public Image image { get => targetGraphic as Image; set => targetGraphic = value; }
-        public bool IsInteractable() => interactable;
     }
     public class Button : Selectable
     {
@@ -125,7 +108,6 @@ namespace UnityEngine.UI
         public Graphic graphic;
         bool m_isOn = true;
         public bool isOn { get => m_isOn; set => Set(value, true); }
-        public void SetIsOnWithoutNotify(bool value) => Set(value, false);
         void Set(bool value, bool notify)
         {
             if (m_isOn == value) return;
@@ -144,8 +126,6 @@ namespace UnityEngine.UI
         public float maxValue { get => m_max; set { m_max = value; Set(m_value, true); } }
         public bool wholeNumbers { get => m_whole; set { m_whole = value; Set(m_value, true); } }
         public float value { get => m_value; set => Set(value, true); }
-        public float normalizedValue { get => m_max == m_min ? 0 : (m_value - m_min) / (m_max - m_min); set => this.value = m_min + (m_max - m_min) * value; }
-        public void SetValueWithoutNotify(float input) => Set(input, false);
         void Set(float input, bool notify)
         {
             float v = Mathf.Clamp(input, Math.Min(m_min, m_max), Math.Max(m_min, m_max));
@@ -161,20 +141,13 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public Sprite image;
-            public OptionData() { }
-            public OptionData(string text) { this.text = text; }
-            public OptionData(Sprite image) { this.image = image; }
-            public OptionData(string text, Sprite image) { this.text = text; this.image = image; }
         }
         [Serializable] public class DropdownEvent : UnityEvent<int> { }
         public DropdownEvent onValueChanged = new DropdownEvent();
         public List<OptionData> options = new List<OptionData>();
         public Text captionText;
-        public Image captionImage;
         int m_value;
         public int value { get => m_value; set => Set(value, true); }
-        public void SetValueWithoutNotify(int input) => Set(input, false);
         void Set(int input, bool notify)
         {
             int v = Mathf.Clamp(input, 0, Math.Max(0, options.Count - 1));
@@ -187,34 +160,22 @@ namespace UnityEngine.UI
         {
             var o = m_value < options.Count ? options[m_value] : null;
             if (captionText != null) captionText.text = o?.text ?? "";
-            if (captionImage != null) { captionImage.sprite = o?.image; captionImage.enabled = captionImage.sprite != null; }
         }
-        public void ClearOptions() { options.Clear(); m_value = 0; RefreshShownValue(); }
         public void AddOptions(List<OptionData> list) { options.AddRange(list); RefreshShownValue(); }
-        public void AddOptions(List<string> list) { options.AddRange(list.Select(s => new OptionData(s))); RefreshShownValue(); }
-        public void AddOptions(List<Sprite> list) { options.AddRange(list.Select(s => new OptionData(s))); RefreshShownValue(); }
     }
 
     public class BaseMeshEffect : UIBehaviour { }
     public class Shadow : BaseMeshEffect
     {
         public Color effectColor = new Color(0, 0, 0, 0.5f);
-        public Vector2 effectDistance = new Vector2(1, -1);
-        public bool useGraphicAlpha = true;
     }
-    public class Outline : Shadow { }
 
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public ScaleMode uiScaleMode;
         public Vector2 referenceResolution = new Vector2(800, 600);
-        public float matchWidthOrHeight;
     }
     public class AspectRatioFitter : UIBehaviour
     {
-        public enum AspectMode { None, WidthControlsHeight, HeightControlsWidth, FitInParent, EnvelopeParent }
-        public AspectMode aspectMode;
         public float aspectRatio = 1f;
     }
 }
