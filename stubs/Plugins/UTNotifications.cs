@@ -1,6 +1,5 @@
 // Stand-in for UTNotifications (Manager, JSONNode): keeps the scheduled local notifications in
 // Manager.Scheduled, cancels them, logs each; JSONNode parses with System.Text.Json.
-using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -10,11 +9,8 @@ namespace UTNotifications
     public class ScheduledNotification
     {
         public int Id;
-        public DateTime Time;
-        public int IntervalSeconds;
         public string Title;
         public string Text;
-        public string Profile;
     }
 
     public class Manager
@@ -31,13 +27,13 @@ namespace UTNotifications
         public void ScheduleNotification(int triggerInSeconds, string title, string text, int id,
             IDictionary<string, string> userData = null, string notificationProfile = null)
         {
-            Add(triggerInSeconds, 0, title, text, id, notificationProfile);
+            Add(triggerInSeconds, 0, title, text, id);
         }
 
         public void ScheduleNotificationRepeating(int firstTriggerInSeconds, int intervalSeconds, string title,
             string text, int id, IDictionary<string, string> userData = null, string notificationProfile = null)
         {
-            Add(firstTriggerInSeconds, intervalSeconds, title, text, id, notificationProfile);
+            Add(firstTriggerInSeconds, intervalSeconds, title, text, id);
         }
 
         public void CancelAllNotifications()
@@ -46,14 +42,10 @@ namespace UTNotifications
             Scheduled.Clear();
         }
 
-        private void Add(int seconds, int interval, string title, string text, int id, string profile)
+        private void Add(int seconds, int interval, string title, string text, int id)
         {
             Scheduled.RemoveAll(n => n.Id == id);
-            Scheduled.Add(new ScheduledNotification
-            {
-                Id = id, Time = Host.Now.AddSeconds(seconds), IntervalSeconds = interval,
-                Title = title, Text = text, Profile = profile
-            });
+            Scheduled.Add(new ScheduledNotification { Id = id, Title = title, Text = text });
             Host.Log("[Push] #" + id + " in " + seconds + "s" + (interval > 0 ? " every " + interval + "s" : "") +
                      ": " + title + " / " + text);
         }

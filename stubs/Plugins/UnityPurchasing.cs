@@ -60,7 +60,7 @@ namespace UnityEngine.Purchasing
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
             m_products.RemoveAll(p => p.id == id);
-            m_products.Add(new ProductDefinition(id, type));
+            m_products.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -69,19 +69,13 @@ namespace UnityEngine.Purchasing
     {
         public string id { get; }
         public string storeSpecificId { get; }
-        public ProductType type { get; }
-        public ProductDefinition(string id, ProductType type) { this.id = id; storeSpecificId = id; this.type = type; }
+        public ProductDefinition(string id) { this.id = id; storeSpecificId = id; }
     }
 
     public class ProductMetadata
     {
-        public decimal localizedPrice { get; }
-        public string isoCurrencyCode { get; }
         public string localizedPriceString { get; }
-        public ProductMetadata(decimal price, string currency, string priceString)
-        {
-            localizedPrice = price; isoCurrencyCode = currency; localizedPriceString = priceString;
-        }
+        public ProductMetadata(string priceString) { localizedPriceString = priceString; }
     }
 
     public class Product
@@ -137,7 +131,7 @@ namespace UnityEngine.Purchasing
             {
                 string id = definitions[i].id;
                 decimal price = Tiers[(char.IsDigit(id[id.Length - 1]) ? id[id.Length - 1] - '0' : i) % Tiers.Length];
-                list[i] = new Product(definitions[i], new ProductMetadata(price, "USD", "$" + price.ToString("0.00", CultureInfo.InvariantCulture)));
+                list[i] = new Product(definitions[i], new ProductMetadata("$" + price.ToString("0.00", CultureInfo.InvariantCulture)));
             }
             products = new ProductCollection(list);
         }

@@ -68,7 +68,6 @@ namespace UnityEngine
         {
             get { for (var t = transform; t != null; t = t.m_parent) if (!t.gameObject.m_activeSelf) return false; return !m_destroyed; }
         }
-        public UnityEngine.SceneManagement.Scene scene => UnityEngine.SceneManagement.SceneManager.SceneOf(this);
 
         public void SetActive(bool value)
         {

@@ -13,25 +13,15 @@ namespace UnityEngine
         public bool isDone => m_done;
         public float progress { get; internal set; }
         public bool allowSceneActivation { get; set; } = true;
-        public event Action<AsyncOperation> completed;
-        internal void Finish() { m_done = true; progress = 1f; completed?.Invoke(this); }
+        internal void Finish() { m_done = true; progress = 1f; }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
-
     public struct Scene
     {
-        internal int m_id;
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
-        public bool IsValid() => m_id != 0;
-        public static bool operator ==(Scene a, Scene b) => a.m_id == b.m_id;
-        public static bool operator !=(Scene a, Scene b) => a.m_id != b.m_id;
-        public override bool Equals(object o) => o is Scene s && s.m_id == m_id;
-        public override int GetHashCode() => m_id;
     }
 
     public static class SceneManager
@@ -43,8 +33,6 @@ namespace UnityEngine.SceneManagement
         internal static int CurrentId;
 
         public static event UnityAction<Scene, Scene> activeSceneChanged;
-        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-        public static event UnityAction<Scene> sceneUnloaded;
 
         internal static void Register(string name, Action build)
         {
@@ -55,16 +43,9 @@ namespace UnityEngine.SceneManagement
         {
             s_async.Clear(); s_active = s_pending = null;
             CurrentId = ++s_nextId;
-            activeSceneChanged = null; sceneLoaded = null; sceneUnloaded = null;
+            activeSceneChanged = null;
         }
-        static Scene Make(string name, int id) => new Scene { name = name, m_id = id, buildIndex = s_scenes.FindIndex(s => s.name == name) };
-        public static Scene GetActiveScene() => s_active == null ? default : Make(s_active, CurrentId);
-        internal static Scene SceneOf(GameObject g)
-        {
-            var root = Engine.RootOf(g);
-            if (root.m_isAsset) return default;
-            return root.m_sceneId == Engine.DdolScene ? new Scene { name = "DontDestroyOnLoad", m_id = Engine.DdolScene, buildIndex = -1 } : GetActiveScene();
-        }
+        public static Scene GetActiveScene() => s_active == null ? default : new Scene { name = s_active };
 
         static string Known(string name)
         {
@@ -72,24 +53,20 @@ namespace UnityEngine.SceneManagement
             Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings");
             return null;
         }
-        public static void LoadScene(int buildIndex) => LoadScene(buildIndex >= 0 && buildIndex < s_scenes.Count ? s_scenes[buildIndex].name : "#" + buildIndex);
-        public static void LoadScene(string sceneName) => LoadScene(sceneName, LoadSceneMode.Single);
-        public static void LoadScene(string sceneName, LoadSceneMode mode)
+        public static void LoadScene(string sceneName)
         {
             if (Known(sceneName) == null) return;
             // inside a frame (or a host action) the load happens at its end; otherwise now
             s_pending = sceneName;
             if (!Engine.InFrame && Engine.Suspended == 0) Engine.EndOfFrame();
         }
-        public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             if (Known(sceneName) == null) return null;
             var op = new AsyncOperation { m_scene = sceneName };
             s_async.Add(op);
             return op;
         }
-        public static AsyncOperation LoadSceneAsync(int buildIndex) => LoadSceneAsync(buildIndex >= 0 && buildIndex < s_scenes.Count ? s_scenes[buildIndex].name : "#" + buildIndex);
 
         // each frame an async load gets further; it stops at 0.9 until allowSceneActivation, then loads at the end of the frame
         internal static void TickAsync()
@@ -116,7 +93,6 @@ namespace UnityEngine.SceneManagement
         {
             var old = GetActiveScene();
             foreach (var r in Engine.Roots.Where(r => r.m_sceneId != Engine.DdolScene).ToList()) Engine.DestroyNow(r);
-            if (old.IsValid()) Engine.Run(() => sceneUnloaded?.Invoke(old));
             CurrentId = ++s_nextId;
             s_active = name;
             Time.LevelLoaded();
@@ -126,7 +102,6 @@ namespace UnityEngine.SceneManagement
             foreach (var r in Engine.Roots.Where(r => r.m_sceneId == CurrentId).ToList()) Engine.Activate(r);
             var now = GetActiveScene();
             Engine.Run(() => activeSceneChanged?.Invoke(old, now));
-            Engine.Run(() => sceneLoaded?.Invoke(now, LoadSceneMode.Single));
         }
     }
 }
