@@ -193,6 +193,7 @@ namespace UnityEngine
     {
         static Dictionary<string, List<string>> s_index;
         static readonly Dictionary<(string, Type), Object> s_cache = new Dictionary<(string, Type), Object>();
+        static readonly Dictionary<string, Type> s_scriptable = new Dictionary<string, Type>();   // JSON file -> its $type, or null
         static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
         static Dictionary<string, List<string>> Index
         {
@@ -211,7 +212,7 @@ namespace UnityEngine
                 return s_index;
             }
         }
-        internal static void Reset() { s_cache.Clear(); s_index = null; }
+        internal static void Reset() { s_cache.Clear(); s_scriptable.Clear(); s_index = null; }
 
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
@@ -244,14 +245,13 @@ namespace UnityEngine
             switch (ext)
             {
                 case ".json":
-                    string text = File.ReadAllText(file);
-                    Type so = ScriptableType(text);
+                    Type so = ScriptableType(file);
                     if (so != null && want.IsAssignableFrom(so))
                     {
                         kind = so;
-                        make = () => { var o = ScriptableObject.CreateInstance(so); JsonUtility.FromJsonOverwrite(text, o); return o; };
+                        make = () => { var o = ScriptableObject.CreateInstance(so); JsonUtility.FromJsonOverwrite(File.ReadAllText(file), o); return o; };
                     }
-                    else { kind = typeof(TextAsset); make = () => new TextAsset(text); }
+                    else { kind = typeof(TextAsset); make = () => new TextAsset(File.ReadAllText(file)); }
                     break;
                 case ".png":
                     kind = typeof(Sprite); make = () => new Sprite();
@@ -270,15 +270,17 @@ namespace UnityEngine
             }
             return asset;
         }
-        static Type ScriptableType(string text)
+        static Type ScriptableType(string file)
         {
-            if (!text.TrimStart().StartsWith("{")) return null;
+            if (s_scriptable.TryGetValue(file, out var type)) return type;
+            string text = File.ReadAllText(file);
             try
             {
-                var t = JObject.Parse(text)["$type"];
-                return t == null ? null : FindType((string)t, typeof(ScriptableObject));
+                var t = text.TrimStart().StartsWith("{") ? JObject.Parse(text)["$type"] : null;
+                type = t == null ? null : FindType((string)t, typeof(ScriptableObject));
             }
-            catch (JsonException) { return null; }
+            catch (JsonException) { type = null; }
+            return s_scriptable[file] = type;
         }
         static GameObject Prefab(string file, string name)
         {
