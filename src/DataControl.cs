@@ -7,7 +7,7 @@ public static class DataControl
 {
     private static string FILE_PATH = Application.persistentDataPath + "/";
 
-    public static void SaveToFile(object obj, string fileName)
+    public static void SaveToFile(object obj, string fileName, bool isRetry = false)
     {
         try
         {
@@ -18,7 +18,7 @@ public static class DataControl
                 CreateOfFile(fileName);
             }
 
-            var file = File.Open(FILE_PATH + fileName, FileMode.Open);
+            using var file = File.Open(FILE_PATH + fileName, FileMode.Open);
 
             bf.Serialize(file, obj);
 
@@ -27,7 +27,12 @@ public static class DataControl
         catch
         {
             DeleteOfFile(fileName);
-            SaveToFile(obj, fileName);
+            // One retry on a new file; a second failure goes to the caller.
+            if (isRetry)
+            {
+                throw;
+            }
+            SaveToFile(obj, fileName, true);
         }
     }
 
@@ -37,7 +42,7 @@ public static class DataControl
         {
             var bf = new BinaryFormatter();
 
-            var file = File.Open(FILE_PATH + fileName, FileMode.Open);
+            using var file = File.Open(FILE_PATH + fileName, FileMode.Open);
 
             if(file.Length == 0)
             {

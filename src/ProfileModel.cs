@@ -225,18 +225,17 @@ public class ProfileModel
 
 			m_tutorialCompleted = 				profileStruct.tutorialCompleted;
 
-			// This is invoked without a null check, so it throws if nothing is subscribed; that
-			// exception also falls into the catch below.
-			CurrencyChangedEvent( m_softCurrency, m_hardCurrency);
+			if (CurrencyChangedEvent != null)
+			{
+				CurrencyChangedEvent( m_softCurrency, m_hardCurrency);
+			}
 
         }
         catch
 		{
 			UnityEngine.Debug.Log("Load Profile Exception handeled! Profile reset!");
-			// ResetProfile already writes the defaults and loads them, and this then loads a
-			// second time.
+			// ResetProfile writes the defaults and keeps them without reading the file back.
 			ResetProfile();
-			Load();
 		}
 	}
 
@@ -443,7 +442,10 @@ public class ProfileModel
 	{
 		SetDefaultProfile();
 		Save();
-		Load();
+		if (CurrencyChangedEvent != null)
+		{
+			CurrencyChangedEvent(m_softCurrency, m_hardCurrency);
+		}
 	}
 
 	public void RemoveAllYachts()

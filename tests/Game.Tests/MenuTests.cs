@@ -30,6 +30,19 @@ public class MenuTests
         Assert.Contains("Canvas/Top/Energy/Value = 10/10", Kit.Screen());
     }
 
+    /// <summary>
+    /// A scene with no currency view loads the save as it is; a save that cannot be written fails once, to the caller.
+    /// </summary>
+    [Fact]
+    public void SaveLoadsWithNoCurrencyViewAndAnUnwritableSaveThrows()
+    {
+        Kit.Returning(profile => profile.AddCurrency(500, CurrencyType.Soft, false));
+        Kit.Boot("Balance", true);
+        ProfileController.Instance.Load();
+        Assert.Equal(500, ProfileController.Instance.SoftCurrency);
+        Assert.ThrowsAny<Exception>(() => DataControl.SaveToFile(new Action(M1_BootShowsTheMainScreen), "broken.dat"));
+    }
+
     [Fact]
     public void M3_RussianTexts()
     {
