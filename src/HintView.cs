@@ -37,6 +37,7 @@ public class HintView : MonoBehaviour
 	private int m_currentIndex;
 	private HintValues m_tempValues;
 	private HintType m_tempType;
+	private Button m_tempButton;
 
 	// Поведение
 	private void Awake()
@@ -102,19 +103,13 @@ public class HintView : MonoBehaviour
 			}
 			if(tempButton != null)
 			{
-				// These listeners are added on every show and never removed here, so showing the
-				// same object twice makes one click fire the handlers twice.
-				tempButton.onClick.AddListener(()=>
-					{
-						HintController.Instance.CloseHint();
-					});
+				// These listeners are taken off again in CloseHint.
+				m_tempButton = tempButton;
+				tempButton.onClick.AddListener(HintController.Instance.CloseHint);
 				// Проверка, будет ли подсказка зацикленная
 				if(values.showNext)
 				{
-					tempButton.onClick.AddListener(()=>
-						{
-							HintController.Instance.ShowNextHint();
-						});
+					tempButton.onClick.AddListener(HintController.Instance.ShowNextHint);
 				}
 			}
 			
@@ -138,12 +133,8 @@ public class HintView : MonoBehaviour
 		// Следующий попап будет открываться, если мы нажали на кнопку закрытия попапа
 		if(values.showNext)
 		{
-			// This adds to the close button without clearing it, so the chained ShowNextHint stays
-			// on the button for later hints too.
-			m_closeButton.GetComponent<Button>().onClick.AddListener(()=>
-				{
-					HintController.Instance.ShowNextHint();
-				});
+			// CloseHint takes this off again, so it chains only this hint.
+			m_closeButton.GetComponent<Button>().onClick.AddListener(HintController.Instance.ShowNextHint);
 		}
 
 		// Скрываем объекты.
@@ -174,6 +165,14 @@ public class HintView : MonoBehaviour
 		// that were shown.
 		values.objectForHint.transform.parent = m_tempParent;
 		values.objectForHint.transform.SetSiblingIndex(m_tempSiblingIndex);
+		// The click that closes the hint still runs the listeners it had; later clicks don't.
+		m_closeButton.GetComponent<Button>().onClick.RemoveListener(HintController.Instance.ShowNextHint);
+		if(m_tempButton != null)
+		{
+			m_tempButton.onClick.RemoveListener(HintController.Instance.CloseHint);
+			m_tempButton.onClick.RemoveListener(HintController.Instance.ShowNextHint);
+			m_tempButton = null;
+		}
 		m_currentIndex++;
 		if(m_currentIndex == 0)
 		{

@@ -60,6 +60,18 @@ public class ServicesTests
     }
 
     /// <summary>
+    /// A step closed by its pop-up's OK takes its chained next step off the close button, so a later tap shows nothing.
+    /// </summary>
+    [Fact]
+    public void HintClosedByOkChainsNothingToTheCloseButton()
+    {
+        AfterTutorialRace();
+        Assert.Equal("Here are the yachts. This one is for you.", Hint("click Canvas/Dialog/Panel/ContinueButton", "wait 1",
+            "click Canvas/Hints/Background/ShopButton", "wait 1"));
+        Assert.Null(Hint("click Canvas/Hints/PopUp/OkButton", "click Canvas/Hints/CloseButton", "wait 0.5"));
+    }
+
+    /// <summary>
     /// After the first career win the zone, single race, collect and upgrade hints follow; the upgrade ends the
     /// tutorial, and the next start (HintController removed at Init) boots and navigates without an error.
     /// </summary>
