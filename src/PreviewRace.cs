@@ -53,20 +53,20 @@ public class PreviewRace : MonoBehaviour
 		for (int i = 0; i < NUMBER_OF_ENEMIES_ON_STAGE; i++)
 		{
 			bool isActiveRankImage = true;
+			// Every face is set back to its normal size first, so only the current opponent is enlarged.
+			m_enemyFaces.GetChild(i).localScale = Vector3.one;
 			if (i == numberOfEnemy)
 			{
 				isActiveRankImage = false;
-				// Scales set here are never reset, so an opponent enlarged on an earlier preview
-				// stays enlarged.
-				m_enemyFaces.GetChild(i).localScale = new Vector3(SCALE_FOR_CURRENT_ENEMY, SCALE_FOR_CURRENT_ENEMY);
+				m_enemyFaces.GetChild(i).localScale = new Vector3(SCALE_FOR_CURRENT_ENEMY, SCALE_FOR_CURRENT_ENEMY, 1f);
 			}
 			m_enemyFaces.GetChild(i).GetChild(2).gameObject.SetActive(isActiveRankImage);
-			// When the third opponent is current, the second one's rank badge switches to its
-			// alternate child image.
-			if (numberOfEnemy == 2 && i == 1)
+			// When the third opponent is current, the second one's rank badge shows its alternate
+			// child image, and its first image otherwise.
+			if (i == 1)
 			{
-				m_enemyFaces.GetChild(i).GetChild(2).GetChild(1).gameObject.SetActive(true);
-				m_enemyFaces.GetChild(i).GetChild(2).GetChild(0).gameObject.SetActive(false);	
+				m_enemyFaces.GetChild(i).GetChild(2).GetChild(1).gameObject.SetActive(numberOfEnemy == 2);
+				m_enemyFaces.GetChild(i).GetChild(2).GetChild(0).gameObject.SetActive(numberOfEnemy != 2);	
 			}
 
 			// Face sprites are named by a global index, e.g. stage 2, slot 1 gives face "7".

@@ -77,6 +77,26 @@ public class RaceTests
         Assert.DoesNotContain("Loading", Kit.Screen());
     }
 
+    /// <summary>
+    /// Each career preview enlarges only the current rival, and the second rival's alternate badge shows only while the
+    /// third is current.
+    /// </summary>
+    [Fact]
+    public void CareerPreviewMarksOnlyTheCurrentRival()
+    {
+        Player();
+        Kit.Run("click Canvas/BottomPanel/Main/MapButton", "wait 0.5", CAREER, "click Canvas/Map/Panel/Preview/Career/CloseButton");
+        ProfileController.Instance.CareerNumberOfEnemy = 2;
+        Kit.Run(CAREER, "click Canvas/Map/Panel/Preview/Career/CloseButton");
+        ProfileController.Instance.CareerNumberOfEnemy = 0;
+        Kit.Run(CAREER);
+        string faces = "Canvas/Map/Panel/Preview/Career/Faces/";
+        Assert.Equal(Vector3.one, Host.Find(faces + "Enemy1").transform.localScale);
+        Assert.Equal(new Vector3(1.2f, 1.2f, 1f), Host.Find(faces + "Enemy0").transform.localScale);
+        Assert.True(Host.Find(faces + "Enemy1/Rank/Rank0").activeSelf);
+        Assert.False(Host.Find(faces + "Enemy1/Rank/Rank1").activeSelf);
+    }
+
     [Fact]
     public void G1_HeldLeverGivesAnAwesomeStart()
     {
