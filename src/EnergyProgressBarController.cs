@@ -32,7 +32,7 @@ public class EnergyProgressBarController : MonoBehaviour
     {
         SetGradientColor(target);
 
-        var newMaxX = target < 1 ? 9 - target * 10 : 0;
+        var newMaxX = target < 1 ? 10 - target * 10 : 0;
 
         m_gradient.anchorMax = new Vector2(m_gradientAnchorXFull.y - newMaxX * m_step, m_gradient.anchorMax.y);
         m_rightBorder.anchorMin = new Vector2(m_rightBorderAnchorXFull.x - newMaxX * m_step, m_rightBorder.anchorMin.y);

@@ -140,7 +140,10 @@ public class MapView : MonoBehaviour {
 		{
 			if (numberOfCurrentScreen < screenNumber)
 			{
-				m_content.GetChild(0).GetChild(numberOfCurrentScreen).gameObject.SetActive(false);
+				if (numberOfCurrentScreen > 0)
+				{
+					m_content.GetChild(0).GetChild(numberOfCurrentScreen - 1).gameObject.SetActive(false);
+				}
 				m_content.GetChild(0).GetChild(screenNumber + 1).gameObject.SetActive(true);
 			}
 			else
@@ -225,7 +228,7 @@ public class MapView : MonoBehaviour {
 		if (timeSpan.TotalSeconds >= 0)
 		{
 			m_upgradeTimersText[numberOfZone].text =
-				string.Format("{0:D2}:{1:D2}:{2:D2}", timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
+				string.Format("{0:D2}:{1:D2}:{2:D2}", (int)timeSpan.TotalHours, timeSpan.Minutes, timeSpan.Seconds);
 		}
 		else
 		{

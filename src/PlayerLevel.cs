@@ -7,6 +7,7 @@ public class PlayerLevel {
 
     public PlayerLevel(int experience = 0) {
         m_experience = experience;
+        m_level = GetLevelByExperienceFibonacci(m_experience);
     }
 
     public int Level {
@@ -28,6 +29,7 @@ public class PlayerLevel {
 
     public void SetLevel(int level) {
         m_experience = GetExperienceByLevelFibonacci(level);
+        m_level = level;
     }
 
     public int GetExperienceByLevel(int experience) {

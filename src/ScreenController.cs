@@ -51,8 +51,8 @@ public class ScreenController : MonoBehaviour
     {
         if (m_movingAllowed)
         {
-            m_movingAllowed = false;
-            m_model.CloseCurrentScreen(nextScreenIndex);
+            // The screen that is already open is not closed, so no animation end would allow moving again.
+            m_movingAllowed = !m_model.CloseCurrentScreen(nextScreenIndex);
             MapController.Instance.SetActiveMap(false);
         }
     }

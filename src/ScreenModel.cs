@@ -16,12 +16,13 @@ public class ScreenModel
         m_currentScreenIndex = (int)screenIndex;
     }
 
-    public void CloseCurrentScreen(int nextScreenIndex)
+    public bool CloseCurrentScreen(int nextScreenIndex)
     {
         if (nextScreenIndex == m_currentScreenIndex)
-            return;
+            return false;
         CloseScreenEvent(m_currentScreenIndex, nextScreenIndex);
         ChangeCurrentcScreen(nextScreenIndex);
+        return true;
     }
 
     public void OpenCurrentScreen()

@@ -15,6 +15,7 @@ public class ShopController : MonoBehaviour, IBottomPanel
 
     private void OnEnable()
     {
+        ProfileModel.YachtPurchaseEvent += SetCurrentYachtById;
         ScreenModel.OpenScreenEvent += OpenScreen;
     }
 
@@ -38,7 +39,6 @@ public class ShopController : MonoBehaviour, IBottomPanel
 
     public void Init()
     {
-        ProfileModel.YachtPurchaseEvent += SetCurrentYachtById;
         int currentyachtId = ProfileController.Instance.CurrentYachtId;
         m_shopModel = new ShopModel(YachtController.Instance.GetListOfYachts(), currentyachtId);
         m_shopModel.ShopInitEventAction();

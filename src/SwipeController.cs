@@ -112,8 +112,7 @@ public class SwipeController : MonoBehaviour
 				m_secondPressPos = Vector2.zero;
 			}
 
-			// Each Moved frame past the threshold returns a swipe again, so one long drag can fire
-			// repeatedly.
+			// A swipe marks the end position, so the drag goes on from where it fired.
 			if (!m_isMove && (currentTouch.phase == TouchPhase.Moved) && !m_isEndPosition)
 			{
 				m_secondPressPos = new Vector2(currentTouch.position.x, currentTouch.position.y);
@@ -125,6 +124,7 @@ public class SwipeController : MonoBehaviour
 					return Vector2.zero;
 				}
 
+				m_isEndPosition = true;
 				return m_currentSwipe;
 			}
 			return Vector2.zero;
