@@ -151,11 +151,10 @@ public class GameControl : MonoBehaviour {
         // distance travelled per second.
         Application.targetFrameRate = 60;
 
-        LocalizationManager.Instance.LoadLocalizedText(DataOfGame.Instance.CurrentLanguage);
-
         int numberOfStage = 0;
 
         if (DataOfGame.Instance != null) {
+           LocalizationManager.Instance.LoadLocalizedText(DataOfGame.Instance.CurrentLanguage);
            numberOfStage = DataOfGame.Instance.NumberOfStage;
         }
         

@@ -91,6 +91,15 @@ public class RaceTests
     }
 
     [Fact]
+    public void G1_GameSceneWithoutGameDataCountsDownTheStart()
+    {
+        Kit.Boot("Game");
+        Kit.Run("wait 2.5");
+        Assert.Equal(RaceState.BeforeStart, GameControl.Instance.RaceState);
+        Assert.False(Kit.Printed("Update)"));
+    }
+
+    [Fact]
     public void G2_LeverTimingRatesEachWavePart()
     {
         Player();
