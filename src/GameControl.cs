@@ -303,7 +303,7 @@ public class GameControl : MonoBehaviour {
         m_raceState = RaceState.Finish;
         m_isWin = GetStatusOfRace();
 
-        if (DataOfGame.Instance.TutorialStatus == TutorialStatus.Completed) {
+        if (DataOfGame.Instance == null || DataOfGame.Instance.TutorialStatus == TutorialStatus.Completed) {
             FinishRaceEvent.Invoke(m_isWin, false);
         }
         else {

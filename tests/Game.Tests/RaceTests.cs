@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -190,6 +191,17 @@ public class RaceTests
         Assert.Contains("Canvas/Top/Soft/Value = " + (soft + reward).ToString("N0"), screen);
         Assert.Contains("Canvas/Top/Energy/Value = 9/10", screen);
         Assert.Contains("Canvas/Dialog/Panel/Text = ", screen);
+    }
+
+    [Fact]
+    public void G5_FinishWithoutGameDataRaisesTheFinishAndSavesTheProfile()
+    {
+        Kit.Boot("Game");
+        var tutorial = new List<bool>();
+        GameControl.FinishRaceEvent += (win, isTutorial) => tutorial.Add(isTutorial);
+        GameControl.Instance.FinishRace();
+        Assert.Equal(new[] { false }, tutorial);
+        Assert.True(File.Exists(Path.Combine(Kit.DataPath, StaticManager.FILE_NAME_OF_PLAYER_DATA)));
     }
 
     [Fact]
