@@ -411,9 +411,9 @@ public class TutorialControl : MonoBehaviour
 					AttractAttentionToLever(false);
 					if(!m_waveGameplayTutorial)
 					{
-						// This runs only outside the wave tutorial, so each such call adds another
-						// Gas subscription.
-						LeverArmControl.Gas += Gas;
+						// Outside the wave tutorial nothing after this first push needs the lever,
+						// so Gas is removed.
+						LeverArmControl.Gas -= Gas;
 					}
 				}
 			}
