@@ -132,6 +132,15 @@ public class TutorialControl : MonoBehaviour
 		}
 	}
 
+	void OnDestroy()
+	{
+		// The lever and sector-state handlers are added by the hint steps, not in OnEnable, so they
+		// are released when the component goes.
+		LeverArmControl.Gas -= Gas;
+		LeverArmControl.Stop -= Stop;
+		StartingGame.ChangeOutSectorStateEvent -= ChangeOutSectorState;
+	}
+
 	public void HideWaveIndicatorHint()
 	{
 		SetCloseHintButton(false);

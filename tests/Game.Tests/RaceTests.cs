@@ -10,11 +10,13 @@ public class RaceTests
 {
     private const string LEVER = "down GameUI/Lever";
     private const string CAREER = "click Canvas/Map/Panel/Content/CareerPositions/Career1/CareerIcon";
+    private const string CLOSE = "click GameUI/Tutorial/CloseHint";
 
     /// <summary>
-    /// A returning player at level 2 who bought the first yacht and won the first career race, back in the menu.
+    /// A returning player who bought the first yacht and, unless careerWon is false, is at level 2 and won the first
+    /// career race, back in the menu.
     /// </summary>
-    private static void Player()
+    private static void Player(bool careerWon = true)
     {
         Kit.Returning(profile =>
         {
@@ -23,9 +25,12 @@ public class RaceTests
             Kit.Run("wait 1");
             ShopController.Instance.YachtPurchaseBySoft();
             ShopController.Instance.SetActiveOfYacht();
-            profile.CompleteRaceCareer();
-            profile.InitNewZone(0, Host.Now);
-            profile.AddNewLevel(2, 0);
+            if (careerWon)
+            {
+                profile.CompleteRaceCareer();
+                profile.InitNewZone(0, Host.Now);
+                profile.AddNewLevel(2, 0);
+            }
             profile.TutorialCompleted = true;
         });
     }
@@ -38,6 +43,15 @@ public class RaceTests
         Kit.Run("click Canvas/BottomPanel/Main/MapButton", "wait 0.5", CAREER, "click Canvas/Map/Panel/Preview/Career/RaceButton",
             "click Canvas/Dialog/Panel/RaceButton", "wait 3.1");
         Kit.Run(atLoad);
+    }
+
+    /// <summary>
+    /// The first career race, the start game's tutorial: its lever, yacht icon and good zone hints closed, the lever pushed.
+    /// </summary>
+    private static void StartTutorial()
+    {
+        Kit.Run("click Canvas/BottomPanel/Main/MapButton", "wait 0.5", "click Canvas/Map/Panel/Content/CareerPositions/Career0/CareerIcon",
+            "click Canvas/Map/Panel/Preview/Career/RaceButton", "click Canvas/Dialog/Panel/RaceButton", "wait 5.2", CLOSE, CLOSE, CLOSE, LEVER);
     }
 
     private static void Until(Func<bool> done, float seconds = 90f)
@@ -240,6 +254,16 @@ public class RaceTests
         Assert.Equal(RaceType.Tutorial, DataOfGame.Instance.RaceType);
         Kit.Run("click GameUI/Statistic/Panel/MenuButton", "wait 3.5");
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void G6_StartTutorialReloadedAfterItsGoodZoneHintGetsNoSectorTextFromTheOldScene()
+    {
+        Player(false);
+        StartTutorial();
+        Kit.Run("load Game", "wait 2.1", CLOSE);
+        Assert.Contains("GameUI/Tutorial/StartingGame/YachtIconTextPanel", Kit.Screen());
+        Assert.DoesNotContain("CircleText", Kit.Screen());
     }
 
     [Fact]
