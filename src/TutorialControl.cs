@@ -116,6 +116,8 @@ public class TutorialControl : MonoBehaviour
 			GridControl.EnterGreenZoneEvent -= GasZoneEntered;
 			GridControl.PenultimateRedZoneEvent -= EndOfStopZone;
 			GridControl.PenultimateGreenZoneEvent -= EndOfGasZone;
+			GridControl.WaveIndicatorIsOnScreenEvent -= ShowWaveIndicatorHint;
+			GridControl.WaveIndicatorIsOnScreenEvent -= WaveIndicatorEnterScreen;
 			GameControl.StartRaceEvent -= CheckIfGasIsPushedAtStart;
 		}
 		GameControl.ReadyForStartingGameEvent -= ShowLeverHint;

@@ -54,6 +54,21 @@ public class RaceTests
             "click Canvas/Map/Panel/Preview/Career/RaceButton", "click Canvas/Dialog/Panel/RaceButton", "wait 5.2", CLOSE, CLOSE, CLOSE, LEVER);
     }
 
+    /// <summary>
+    /// Keeps the start game's yacht icon on the sector until the race starts: the lever pushed while the icon trails it.
+    /// </summary>
+    private static void Steer()
+    {
+        Transform yacht = Host.Find("GameUI/StartingGame/Panel/Yacht").transform;
+        Transform sector = Host.Find("GameUI/StartingGame/Panel/ZonaParent").transform;
+        Until(() =>
+        {
+            float gap = ((yacht.eulerAngles.z - sector.eulerAngles.z) % 360f + 360f) % 360f;
+            Kit.Run(gap > 180f ? LEVER : "up GameUI/Lever");
+            return Racing();
+        });
+    }
+
     private static void Until(Func<bool> done, float seconds = 90f)
     {
         for (int i = 0; i < seconds * 60 && !done(); i++)
@@ -254,6 +269,17 @@ public class RaceTests
         Assert.Equal(RaceType.Tutorial, DataOfGame.Instance.RaceType);
         Kit.Run("click GameUI/Statistic/Panel/MenuButton", "wait 3.5");
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void G6_WaveTutorialLeftBeforeItsIndicatorHintLeavesNoHandlersForTheStartTutorial()
+    {
+        Player(false);
+        Kit.Run("click Canvas/Dialog/Panel/RaceButton", "wait 6", CLOSE, LEVER, "load Menu", "wait 1.2");
+        StartTutorial();
+        Steer();
+        Kit.Run(LEVER);
+        Until(() => Host.Find("GameUI/Statistic/Panel").activeSelf);
     }
 
     [Fact]
