@@ -95,7 +95,7 @@ public class EnvironmentControlNew : MonoBehaviour
         {
             yield return new WaitForSeconds(2);
         }
-        SpawnObject(obj, 0);
+        SpawnObject(obj, obj.SpawnPosition.localPosition.x);
 
         StartCoroutine("SpawnObjectCoroutine", obj);
     }
@@ -108,9 +108,8 @@ public class EnvironmentControlNew : MonoBehaviour
         Transform spawnObj = obj.Pool.GetChild(randomChildIndex);
 
         spawnObj.parent = m_environmentObjectsParent;
-        // The startPos argument is not applied here; the object always starts at the layer's spawn
-        // position.
-        spawnObj.localPosition = obj.SpawnPosition.localPosition;
+        // x comes from startPos; y and z are the layer's spawn position.
+        spawnObj.localPosition = new Vector3(startPos, obj.SpawnPosition.localPosition.y, obj.SpawnPosition.localPosition.z);
         spawnObj.gameObject.SetActive(true);
 
         float speed;
