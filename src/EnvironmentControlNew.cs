@@ -117,9 +117,9 @@ public class EnvironmentControlNew : MonoBehaviour
         // 2 + 40 × 0.25 = 12.
         speed = (int)obj.Layer == NEAR_LAYER_INDEX ? obj.StartSpeed + (GameControl.Instance.PlayerYacht.SpeedCurrent * PLAYER_SPEED_COEFF) : obj.StartSpeed;
 
-        // The destroy point is passed as a world x but is compared with local x when the object
-        // moves.
-        spawnObj.GetComponent<EnvironmentObjectControl>().SetObject( speed, obj.Pool, obj.DestroyPosition.position.x );
+        // The destroy point is passed in the parent's local space, as the object compares its local x
+        // with it.
+        spawnObj.GetComponent<EnvironmentObjectControl>().SetObject( speed, obj.Pool, m_environmentObjectsParent.InverseTransformPoint(obj.DestroyPosition.position).x );
 
     }
 }
