@@ -366,9 +366,9 @@ public class GridControl : MonoBehaviour
 			// Integer division: a panel of 541 gives a limit of -180.
 			if (component.anchoredPosition.x <= (float)(-m_widthOfPanel / 3))
 			{
-				// Removing while indexing forward skips the element that moves into index i; it
-				// moves next frame.
+				// Stepping i back keeps the element that moves into index i from being skipped.
 				m_activePlayerActions.Remove(m_activePlayerActions[i]);
+				i--;
 				list.Add(component.gameObject);
 			}
 			else
