@@ -14,6 +14,10 @@ public class SmartEnemyControl : MonoBehaviour
     {
         GameControl.WavePassed -= WavePassed;
     }
+    private void OnDestroy()
+    {
+        GameControl.PlacesChanged -= StopCatching;
+    }
 
     private void WavePassed(TypeOfPushNotification[] playerNotifications, TypeOfPushNotification[] enemyNotifications)
     {
@@ -79,11 +83,12 @@ public class SmartEnemyControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Subscribes again on every catch-up, so several StopCatching handlers can be queued and all
-    /// run on one overtake.
+    /// Subscribes StopCatching once, however many catch-ups come before the overtake; OnDestroy
+    /// removes it if no overtake came.
     /// </summary>
     private void StartCatching()
     {
+        GameControl.PlacesChanged -= StopCatching;
         GameControl.PlacesChanged += StopCatching;
     }
     /// <summary>
