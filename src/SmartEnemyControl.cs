@@ -69,16 +69,16 @@ public class SmartEnemyControl : MonoBehaviour
     private void PlayerStartCatchingEnemy()
     {
         StartCatching();
-        // A near-zero gap can scale the leader's coefficient to about 0 instead of boosting it.
+        // The factor is kept at 1 or more, so a small gap never reduces the trailing side.
         // This multiplies the value the wave already set, so it only applies until the next wave
         // or start resets it.
-        GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= 2.5f * m_coeffMultiplier * m_distanceCoefficient;
+        GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= Mathf.Max(1f, 2.5f * m_coeffMultiplier * m_distanceCoefficient);
         GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= 0.3f;
     }
     private void EnemyStartCatchingPlayer()
     {
         StartCatching();
-        GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= 2.5f * m_coeffMultiplier * m_distanceCoefficient;
+        GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= Mathf.Max(1f, 2.5f * m_coeffMultiplier * m_distanceCoefficient);
         GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= 0.3f;
     }
 
