@@ -15,6 +15,14 @@ public class AdMobController : MonoBehaviour
     {
         StatisticUI.OpenMenuEvent -= ShowInterstitial;  
     }
+    private void OnDestroy()
+    {
+        // No interstitial is requested below level 2.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
+    }
 
     void Start()
     {
