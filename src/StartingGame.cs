@@ -100,8 +100,10 @@ public class StartingGame : MonoBehaviour
     }
     private void OnDisable()
     {
-        // Gas and Stop are removed only when the round finishes, not here.
+        // Gas and Stop are removed here as well as when the round finishes.
         GameControl.StartStartingGameEvent -= StartStartingGame;
+        LeverArmControl.Gas -= Gas;
+        LeverArmControl.Stop -= Stop;
     }
     private void Start()
     {
