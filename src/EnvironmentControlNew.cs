@@ -95,7 +95,7 @@ public class EnvironmentControlNew : MonoBehaviour
         {
             yield return new WaitForSeconds(2);
         }
-        SpawnObject(obj, 0);
+        SpawnObject(obj, obj.SpawnPosition.localPosition.x);
 
         StartCoroutine("SpawnObjectCoroutine", obj);
     }
@@ -108,9 +108,8 @@ public class EnvironmentControlNew : MonoBehaviour
         Transform spawnObj = obj.Pool.GetChild(randomChildIndex);
 
         spawnObj.parent = m_environmentObjectsParent;
-        // The startPos argument is not applied here; the object always starts at the layer's spawn
-        // position.
-        spawnObj.localPosition = obj.SpawnPosition.localPosition;
+        // x comes from startPos; y and z are the layer's spawn position.
+        spawnObj.localPosition = new Vector3(startPos, obj.SpawnPosition.localPosition.y, obj.SpawnPosition.localPosition.z);
         spawnObj.gameObject.SetActive(true);
 
         float speed;
@@ -118,9 +117,9 @@ public class EnvironmentControlNew : MonoBehaviour
         // 2 + 40 × 0.25 = 12.
         speed = (int)obj.Layer == NEAR_LAYER_INDEX ? obj.StartSpeed + (GameControl.Instance.PlayerYacht.SpeedCurrent * PLAYER_SPEED_COEFF) : obj.StartSpeed;
 
-        // The destroy point is passed as a world x but is compared with local x when the object
-        // moves.
-        spawnObj.GetComponent<EnvironmentObjectControl>().SetObject( speed, obj.Pool, obj.DestroyPosition.position.x );
+        // The destroy point is passed in the parent's local space, as the object compares its local x
+        // with it.
+        spawnObj.GetComponent<EnvironmentObjectControl>().SetObject( speed, obj.Pool, m_environmentObjectsParent.InverseTransformPoint(obj.DestroyPosition.position).x );
 
     }
 }

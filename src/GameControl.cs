@@ -151,11 +151,10 @@ public class GameControl : MonoBehaviour {
         // distance travelled per second.
         Application.targetFrameRate = 60;
 
-        LocalizationManager.Instance.LoadLocalizedText(DataOfGame.Instance.CurrentLanguage);
-
         int numberOfStage = 0;
 
         if (DataOfGame.Instance != null) {
+           LocalizationManager.Instance.LoadLocalizedText(DataOfGame.Instance.CurrentLanguage);
            numberOfStage = DataOfGame.Instance.NumberOfStage;
         }
         
@@ -304,7 +303,7 @@ public class GameControl : MonoBehaviour {
         m_raceState = RaceState.Finish;
         m_isWin = GetStatusOfRace();
 
-        if (DataOfGame.Instance.TutorialStatus == TutorialStatus.Completed) {
+        if (DataOfGame.Instance == null || DataOfGame.Instance.TutorialStatus == TutorialStatus.Completed) {
             FinishRaceEvent.Invoke(m_isWin, false);
         }
         else {

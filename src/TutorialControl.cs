@@ -116,6 +116,8 @@ public class TutorialControl : MonoBehaviour
 			GridControl.EnterGreenZoneEvent -= GasZoneEntered;
 			GridControl.PenultimateRedZoneEvent -= EndOfStopZone;
 			GridControl.PenultimateGreenZoneEvent -= EndOfGasZone;
+			GridControl.WaveIndicatorIsOnScreenEvent -= ShowWaveIndicatorHint;
+			GridControl.WaveIndicatorIsOnScreenEvent -= WaveIndicatorEnterScreen;
 			GameControl.StartRaceEvent -= CheckIfGasIsPushedAtStart;
 		}
 		GameControl.ReadyForStartingGameEvent -= ShowLeverHint;
@@ -130,6 +132,15 @@ public class TutorialControl : MonoBehaviour
 			StartingGame.PlayerHoldYachtInSector -= YachtIconInSector;
 			StartingGame.PlayerHoldYachtOutOfSector -= YachtIconOutOfSector;
 		}
+	}
+
+	void OnDestroy()
+	{
+		// The lever and sector-state handlers are added by the hint steps, not in OnEnable, so they
+		// are released when the component goes.
+		LeverArmControl.Gas -= Gas;
+		LeverArmControl.Stop -= Stop;
+		StartingGame.ChangeOutSectorStateEvent -= ChangeOutSectorState;
 	}
 
 	public void HideWaveIndicatorHint()
@@ -411,9 +422,9 @@ public class TutorialControl : MonoBehaviour
 					AttractAttentionToLever(false);
 					if(!m_waveGameplayTutorial)
 					{
-						// This runs only outside the wave tutorial, so each such call adds another
-						// Gas subscription.
-						LeverArmControl.Gas += Gas;
+						// Outside the wave tutorial nothing after this first push needs the lever,
+						// so Gas is removed.
+						LeverArmControl.Gas -= Gas;
 					}
 				}
 			}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -9,11 +10,13 @@ public class RaceTests
 {
     private const string LEVER = "down GameUI/Lever";
     private const string CAREER = "click Canvas/Map/Panel/Content/CareerPositions/Career1/CareerIcon";
+    private const string CLOSE = "click GameUI/Tutorial/CloseHint";
 
     /// <summary>
-    /// A returning player at level 2 who bought the first yacht and won the first career race, back in the menu.
+    /// A returning player who bought the first yacht and, unless careerWon is false, is at level 2 and won the first
+    /// career race, back in the menu.
     /// </summary>
-    private static void Player()
+    private static void Player(bool careerWon = true)
     {
         Kit.Returning(profile =>
         {
@@ -22,9 +25,12 @@ public class RaceTests
             Kit.Run("wait 1");
             ShopController.Instance.YachtPurchaseBySoft();
             ShopController.Instance.SetActiveOfYacht();
-            profile.CompleteRaceCareer();
-            profile.InitNewZone(0, Host.Now);
-            profile.AddNewLevel(2, 0);
+            if (careerWon)
+            {
+                profile.CompleteRaceCareer();
+                profile.InitNewZone(0, Host.Now);
+                profile.AddNewLevel(2, 0);
+            }
             profile.TutorialCompleted = true;
         });
     }
@@ -37,6 +43,30 @@ public class RaceTests
         Kit.Run("click Canvas/BottomPanel/Main/MapButton", "wait 0.5", CAREER, "click Canvas/Map/Panel/Preview/Career/RaceButton",
             "click Canvas/Dialog/Panel/RaceButton", "wait 3.1");
         Kit.Run(atLoad);
+    }
+
+    /// <summary>
+    /// The first career race, the start game's tutorial: its lever, yacht icon and good zone hints closed, the lever pushed.
+    /// </summary>
+    private static void StartTutorial()
+    {
+        Kit.Run("click Canvas/BottomPanel/Main/MapButton", "wait 0.5", "click Canvas/Map/Panel/Content/CareerPositions/Career0/CareerIcon",
+            "click Canvas/Map/Panel/Preview/Career/RaceButton", "click Canvas/Dialog/Panel/RaceButton", "wait 5.2", CLOSE, CLOSE, CLOSE, LEVER);
+    }
+
+    /// <summary>
+    /// Keeps the start game's yacht icon on the sector until the race starts: the lever pushed while the icon trails it.
+    /// </summary>
+    private static void Steer()
+    {
+        Transform yacht = Host.Find("GameUI/StartingGame/Panel/Yacht").transform;
+        Transform sector = Host.Find("GameUI/StartingGame/Panel/ZonaParent").transform;
+        Until(() =>
+        {
+            float gap = ((yacht.eulerAngles.z - sector.eulerAngles.z) % 360f + 360f) % 360f;
+            Kit.Run(gap > 180f ? LEVER : "up GameUI/Lever");
+            return Racing();
+        });
     }
 
     private static void Until(Func<bool> done, float seconds = 90f)
@@ -108,6 +138,15 @@ public class RaceTests
         Kit.Run("wait 2.1");
         Assert.True(Racing());
         Assert.True(GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration > 0);
+    }
+
+    [Fact]
+    public void G1_GameSceneWithoutGameDataCountsDownTheStart()
+    {
+        Kit.Boot("Game");
+        Kit.Run("wait 2.5");
+        Assert.Equal(RaceState.BeforeStart, GameControl.Instance.RaceState);
+        Assert.False(Kit.Printed("Update)"));
     }
 
     [Fact]
@@ -204,6 +243,17 @@ public class RaceTests
     }
 
     [Fact]
+    public void G5_FinishWithoutGameDataRaisesTheFinishAndSavesTheProfile()
+    {
+        Kit.Boot("Game");
+        var tutorial = new List<bool>();
+        GameControl.FinishRaceEvent += (win, isTutorial) => tutorial.Add(isTutorial);
+        GameControl.Instance.FinishRace();
+        Assert.Equal(new[] { false }, tutorial);
+        Assert.True(File.Exists(Path.Combine(Kit.DataPath, StaticManager.FILE_NAME_OF_PLAYER_DATA)));
+    }
+
+    [Fact]
     public void G6_NewProfilesTutorialRacePausesOnHintsAndGoesOnWithTheLever()
     {
         Kit.Boot();
@@ -239,6 +289,27 @@ public class RaceTests
         Assert.Equal(RaceType.Tutorial, DataOfGame.Instance.RaceType);
         Kit.Run("click GameUI/Statistic/Panel/MenuButton", "wait 3.5");
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void G6_WaveTutorialLeftBeforeItsIndicatorHintLeavesNoHandlersForTheStartTutorial()
+    {
+        Player(false);
+        Kit.Run("click Canvas/Dialog/Panel/RaceButton", "wait 6", CLOSE, LEVER, "load Menu", "wait 1.2");
+        StartTutorial();
+        Steer();
+        Kit.Run(LEVER);
+        Until(() => Host.Find("GameUI/Statistic/Panel").activeSelf);
+    }
+
+    [Fact]
+    public void G6_StartTutorialReloadedAfterItsGoodZoneHintGetsNoSectorTextFromTheOldScene()
+    {
+        Player(false);
+        StartTutorial();
+        Kit.Run("load Game", "wait 2.1", CLOSE);
+        Assert.Contains("GameUI/Tutorial/StartingGame/YachtIconTextPanel", Kit.Screen());
+        Assert.DoesNotContain("CircleText", Kit.Screen());
     }
 
     [Fact]
