@@ -225,10 +225,7 @@ public class ProfileModel
 
 			m_tutorialCompleted = 				profileStruct.tutorialCompleted;
 
-			if (CurrencyChangedEvent != null)
-			{
-				CurrencyChangedEvent( m_softCurrency, m_hardCurrency);
-			}
+			UpdateCurrencyView();
 
         }
         catch
@@ -442,10 +439,7 @@ public class ProfileModel
 	{
 		SetDefaultProfile();
 		Save();
-		if (CurrencyChangedEvent != null)
-		{
-			CurrencyChangedEvent(m_softCurrency, m_hardCurrency);
-		}
+		UpdateCurrencyView();
 	}
 
 	public void RemoveAllYachts()
@@ -507,7 +501,10 @@ public class ProfileModel
     /// </summary>
     public void UpdateCurrencyView()
 	{
-		CurrencyChangedEvent(m_softCurrency, m_hardCurrency);
+		if (CurrencyChangedEvent != null)
+		{
+			CurrencyChangedEvent(m_softCurrency, m_hardCurrency);
+		}
 	}
 
 	/// <summary>
