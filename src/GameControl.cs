@@ -143,6 +143,11 @@ public class GameControl : MonoBehaviour {
         LeverArmControl.Stop -= Stop;
         PumpJet.PumpJetUsed -= PumpJetOn;
     }
+
+    private void OnDestroy()
+    {
+        ProfileModel.CurrencyChangedEvent -= TestEvent;
+    }
     
 
     void Awake()
@@ -405,7 +410,7 @@ public class GameControl : MonoBehaviour {
             StartGameEvent.Invoke();
         }
 
-        // Subscribes a handler that does nothing and is never unsubscribed.
+        // Subscribes a handler that does nothing; OnDestroy removes it.
         ProfileModel.CurrencyChangedEvent += TestEvent;
     }
 
@@ -448,9 +453,9 @@ public class GameControl : MonoBehaviour {
 
         MovementOfEnvironment();
 
-        // Detects an overtake in either direction. Equal distances count as a crossing, so
-        // PlacesChanged fires and the flag flips.
-        bool temp = (m_isPlayerBehind) && PlayerYacht.Distance >= EnemyYacht.Distance || (!m_isPlayerBehind) && PlayerYacht.Distance <= EnemyYacht.Distance;
+        // Detects an overtake in either direction. Equal distances count as not behind, as at the
+        // start, so they end a trailing player's place once and do not flip the flag back.
+        bool temp = (m_isPlayerBehind) && PlayerYacht.Distance >= EnemyYacht.Distance || (!m_isPlayerBehind) && PlayerYacht.Distance < EnemyYacht.Distance;
         if (temp)
         {
             TrySendPlaceChangedEvent();

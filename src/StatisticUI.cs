@@ -138,8 +138,9 @@ public class StatisticUI : MonoBehaviour
         // When the Reward state has already finished there is nothing to skip.
         if (animatorStateInfo.IsName("Reward") && animatorStateInfo.normalizedTime >= 1.0f)
             return;
-        // Jumps the current state to its end, normalized time 1.
+        // Jumps the current state to its end, normalized time 1, then the Reward state a frame later.
         m_animator.Play(animatorStateInfo.fullPathHash, -1, 1);
+        StartCoroutine(FinishStatisticAnimationCoroutine());
     }
 
     private System.Collections.IEnumerator FinishStatisticAnimationCoroutine()
