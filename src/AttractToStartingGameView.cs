@@ -32,7 +32,7 @@ public class AttractToStartingGameView : MonoBehaviour
 
     private void OnEnable()
     {
-        TutorialControl.AttractAttentionToYachtIcon += ShowHintForYachIcon;
+        TutorialControl.AttractAttentionToYachtIcon += ShowHintForYachtIcon;
         TutorialControl.AttractAttentionToGoodZone += ShowHintForGoodZone;
         TutorialControl.YachtIconEnteredGoodZone += ShowGameTutorialTextInCircle;
         TutorialControl.YachtIconExitedGoodZone += ShowGameTutorialTextInCircle;
@@ -43,7 +43,7 @@ public class AttractToStartingGameView : MonoBehaviour
 
     private void OnDisable()
     {
-        TutorialControl.AttractAttentionToYachtIcon -= ShowHintForYachIcon;
+        TutorialControl.AttractAttentionToYachtIcon -= ShowHintForYachtIcon;
         TutorialControl.AttractAttentionToGoodZone -= ShowHintForGoodZone;
         TutorialControl.YachtIconEnteredGoodZone -= ShowGameTutorialTextInCircle;
         TutorialControl.YachtIconExitedGoodZone -= ShowGameTutorialTextInCircle;
@@ -52,7 +52,7 @@ public class AttractToStartingGameView : MonoBehaviour
         StartingGame.FirstStartingGameFinished -= HideHintForStartingGameFinish;
     }
 
-    private void ShowHintForYachIcon(bool shouldShow, string text = "")
+    private void ShowHintForYachtIcon(bool shouldShow, string text = "")
     {
         m_attractToStartingGamePanel.SetActive(shouldShow);
         m_attractToYachtIconTextPanel.SetActive(shouldShow);

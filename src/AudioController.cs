@@ -116,7 +116,7 @@ public class AudioController : MonoBehaviour
         }
     }
 
-    private void SetSoundPicth(string sound, float minPitch, float maxPitch, float percentage)
+    private void SetSoundPitch(string sound, float minPitch, float maxPitch, float percentage)
     {
         // Linear interpolation: min 0.8, max 1.2 and percentage 0.5 give pitch 1.0; percentage is
         // expected in 0..1.

@@ -86,7 +86,7 @@ public class DebugTest : MonoBehaviour
 		}
 	}
 
-	public int NumbersOfWave
+	public int NumberOfWaves
 	{
 		set
 		{

@@ -263,7 +263,7 @@ public class GameControl : MonoBehaviour {
         EnemyControl.Instance.StartRace(eneStartNoitifficaion);
         if (typeStatusOfStart != TypeOfPushNotification.None)
         {
-            GameUI.Instance.WavePartResultNotification.ShowStaringGameResult(typeStatusOfStart);
+            GameUI.Instance.WavePartResultNotification.ShowStartingGameResult(typeStatusOfStart);
         }
         StartRaceEvent.Invoke(m_isTutorial, typeStatusOfStart);
         // Movement begins only after this timer fires in Update, 2 seconds later.

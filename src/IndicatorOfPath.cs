@@ -11,7 +11,7 @@ public class IndicatorOfPath : MonoBehaviour
 
     #endregion
 
-    #region MonoBehaivour
+    #region MonoBehaviour
 
     private void Update()
     {

@@ -16,7 +16,7 @@ public class MainController : MonoBehaviour
 	{
 		// Order matters. Yachts and the profile load first because later Init calls read
 		// ProfileController.
-		YachtController.Instance.LoadYacths();
+		YachtController.Instance.LoadYachts();
 		ProfileController.Instance.Load();
 
         // Keeps the tutorial funnel's Init from running twice.

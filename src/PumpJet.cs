@@ -22,7 +22,7 @@ public class PumpJet : MonoBehaviour
 
     #endregion
 
-    #region MonoBehaivour
+    #region MonoBehaviour
 
     private void OnEnable()
     {

@@ -34,23 +34,23 @@ public class PushController : MonoBehaviour
 
     private void ListenerOfStartRaceEvent(RaceType raceType)
     {
-        SheduleNotifications();
+        ScheduleNotifications();
     }
 
     private void OnApplicationQuit()
     {
-        SheduleNotifications();
+        ScheduleNotifications();
     }
 
     private void OnApplicationPause(bool pauseStatus)
     {
         if (pauseStatus)
         {
-            SheduleNotifications();
+            ScheduleNotifications();
         }
     }
 
-    private void SheduleNotifications()
+    private void ScheduleNotifications()
     {
         UTNotifications.Manager.Instance.CancelAllNotifications();
 

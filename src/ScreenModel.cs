@@ -21,7 +21,7 @@ public class ScreenModel
         if (nextScreenIndex == m_currentScreenIndex)
             return false;
         CloseScreenEvent(m_currentScreenIndex, nextScreenIndex);
-        ChangeCurrentcScreen(nextScreenIndex);
+        ChangeCurrentScreen(nextScreenIndex);
         return true;
     }
 
@@ -38,7 +38,7 @@ public class ScreenModel
         }
     }
 
-    private void ChangeCurrentcScreen(int nextScreenIndex)
+    private void ChangeCurrentScreen(int nextScreenIndex)
     {
         m_currentScreenIndex = nextScreenIndex;
     }

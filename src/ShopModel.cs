@@ -124,7 +124,7 @@ public class ShopModel
         return m_listOfYachts[yachtId].YachtClass;
     }
 
-    public void RemoveAllYacts()
+    public void RemoveAllYachts()
     {
         m_listOfYachts.Clear();
     }

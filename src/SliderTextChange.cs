@@ -46,6 +46,6 @@ public class SliderTextChange : MonoBehaviour {
     public void ChangeNumberOfWaves () {
         // The cast truncates toward zero, so a value of 3.9 sends 3 waves; a whole-number slider
         // avoids the drop.
-        DebugTest.Instance.NumbersOfWave = (int) m_slider.value;
+        DebugTest.Instance.NumberOfWaves = (int) m_slider.value;
     }
 }

@@ -40,14 +40,14 @@ public class SpecsView : MonoBehaviour
     {
         ShopModel.ShowYachtEvent += ShowShopSpecification;
         UpgradeModel.ShowSpecEvent += ShowUpgradeSpecification;
-        UpgradeModel.ShowStyleEvent += CleareUpgradeSpecs;
+        UpgradeModel.ShowStyleEvent += ClearUpgradeSpecs;
     }
 
     private void OnDisable()
     {
         ShopModel.ShowYachtEvent -= ShowShopSpecification;
         UpgradeModel.ShowSpecEvent -= ShowUpgradeSpecification;
-        UpgradeModel.ShowStyleEvent -= CleareUpgradeSpecs;
+        UpgradeModel.ShowStyleEvent -= ClearUpgradeSpecs;
     }
     #endregion
 
@@ -132,7 +132,7 @@ public class SpecsView : MonoBehaviour
         rect.anchorMax = new Vector2(width, rect.anchorMax.y);
     }
 
-    private void CleareUpgradeSpecs()
+    private void ClearUpgradeSpecs()
     {
         // Assumes one spec slot per SpecType value, in enum order.
         for (int i = 0; i < Enum.GetValues(typeof(SpecType)).Length; i++)

@@ -63,11 +63,11 @@ public class TutorialControl : MonoBehaviour
 
 	private bool m_isFirstWaveHelper = true;
 
-	private bool m_isFirstStaringGameFinished;
+	private bool m_isFirstStartingGameFinished;
 
 	private bool m_isPlayerInGasMode = true;
 
-	private bool m_isWaveIndicatorMoveToPlayerInidcator;
+	private bool m_isWaveIndicatorMoveToPlayerIndicator;
 
 	private bool m_canPauseRaceInGasZone;
 
@@ -165,7 +165,7 @@ public class TutorialControl : MonoBehaviour
 	{
 		if(isTutorial)
 		{
-			m_isFirstStaringGameFinished = true;
+			m_isFirstStartingGameFinished = true;
 			StartingGame.PlayerHoldYachtInSector -= YachtIconInSector;
 			StartingGame.PlayerHoldYachtOutOfSector -= YachtIconOutOfSector;
 			StartCoroutine("WaitFirstUseLeverHint");
@@ -313,11 +313,11 @@ public class TutorialControl : MonoBehaviour
 	{
 		if(isTutorial)
 		{
-			m_isWaveIndicatorMoveToPlayerInidcator = true;
+			m_isWaveIndicatorMoveToPlayerIndicator = true;
 		}
 	}
 
-	private void HideHintToCurentIndicatorState()
+	private void HideHintToCurrentIndicatorState()
 	{
 		AttractAttentionToCurrentIndicatorState(false);
 		SetCloseHintButton(false);
@@ -331,12 +331,12 @@ public class TutorialControl : MonoBehaviour
 	{
 		if(isTutorial)
 		{
-			m_isWaveIndicatorMoveToPlayerInidcator = false;
+			m_isWaveIndicatorMoveToPlayerIndicator = false;
 			m_isPlayerInGasMode = false;
 			if(!m_isFinished && m_isFirstWaveHelper)
 			{
 				m_pause.OnPause();
-				SetCloseHintButton(true, HideHintToCurentIndicatorState);
+				SetCloseHintButton(true, HideHintToCurrentIndicatorState);
 				AttractAttentionToCurrentIndicatorState(true, LocalizationManager.Instance.GetLocalizedValue("red_zone_hint"));
 			}
 		}
@@ -411,14 +411,14 @@ public class TutorialControl : MonoBehaviour
 			if(m_pause.IsPause)
 			{
 				// On the first wave the entry hints are closed only through
-				// HideHintToCurentIndicatorState, when in gas mode.
+				// HideHintToCurrentIndicatorState, when in gas mode.
 				if(!m_isFirstWaveHelper)
 				{
 					AttractAttentionToCurrentIndicatorState(false);
 				}
 				if(m_isPlayerInGasMode)
 				{
-					HideHintToCurentIndicatorState();
+					HideHintToCurrentIndicatorState();
 					AttractAttentionToLever(false);
 					if(!m_waveGameplayTutorial)
 					{
@@ -446,16 +446,16 @@ public class TutorialControl : MonoBehaviour
 			{
 				if(!m_isFirstWaveHelper)
 				{
-					HideHintToCurentIndicatorState();
+					HideHintToCurrentIndicatorState();
 					HideDoNotPushLeverHint();
 				}
 			}
-			else if(m_isPlayerInGasMode && ( m_isFirstStaringGameFinished || !m_startingGameTutorial) )
+			else if(m_isPlayerInGasMode && ( m_isFirstStartingGameFinished || !m_startingGameTutorial) )
 			{
 				if(m_waveGameplayTutorial)
 				{
 					m_pause.OnPause();
-					if(m_isWaveIndicatorMoveToPlayerInidcator)
+					if(m_isWaveIndicatorMoveToPlayerIndicator)
 					{
 						AttractAttentionToLever(true, LocalizationManager.Instance.GetLocalizedValue("stop_use_lever_only_in_prewave_zone"));
 					}

@@ -50,7 +50,7 @@ public class TutorialFunnel : MonoBehaviour
 		ProfileModel.YachtPurchaseEvent += FifthStep;
 		LoadOfGame.StartOfRaceEvent += SixthStep;
         LoadOfGame.StartOfRaceEvent += SeventhStep;
-		ProfileModel.UpgradePurchaseEvent += EigthStep;
+		ProfileModel.UpgradePurchaseEvent += EighthStep;
 	}
 
 	/// <summary>
@@ -66,7 +66,7 @@ public class TutorialFunnel : MonoBehaviour
 		ProfileModel.YachtPurchaseEvent -= FifthStep;
 		LoadOfGame.StartOfRaceEvent -= SixthStep;
         LoadOfGame.StartOfRaceEvent -= SeventhStep;
-        ProfileModel.UpgradePurchaseEvent -= EigthStep;
+        ProfileModel.UpgradePurchaseEvent -= EighthStep;
 
     }
 
@@ -137,7 +137,7 @@ public class TutorialFunnel : MonoBehaviour
     /// The first upgrade purchase ends the funnel. It marks the tutorial complete, unsubscribes
     /// every step and destroys this object, so no step fires afterwards.
     /// </summary>
-    private void EigthStep(int specNumber, int nextNumberOfUpgrade, int price)
+    private void EighthStep(int specNumber, int nextNumberOfUpgrade, int price)
     {
         Firebase.Analytics.FirebaseAnalytics.LogEvent("TUT_8_UPGRADE_PURCHACE");
         Debug.Log("TUT_8: OPEN UPGRADE SCREEN");

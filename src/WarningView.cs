@@ -30,7 +30,7 @@ public class WarningView : MonoBehaviour
         // Static events again: every += here has a matching -= in OnDisable, so the dialog does
         // not pile up duplicate handlers.
         ProfileModel.NotEnoughCurrencyEvent += NotEnoughCurrencyEvent;
-        ProfileModel.NotEnoughCurrencyCareerEvent += NotEnoughtCurrencyCareerEvent;
+        ProfileModel.NotEnoughCurrencyCareerEvent += NotEnoughCurrencyCareerEvent;
         ProfileModel.NotEnoughEnergyEvent += NotEnoughEnergyEvent;
         LoadOfGame.WrongYachtEvent += WrongYachtEvent;
         LoadOfGame.TooComplexRaceEvent += TooComplexRaceEvent;
@@ -40,7 +40,7 @@ public class WarningView : MonoBehaviour
     {
         ProfileModel.NotEnoughCurrencyEvent -= NotEnoughCurrencyEvent;
         ProfileModel.NotEnoughEnergyEvent -= NotEnoughEnergyEvent;
-        ProfileModel.NotEnoughCurrencyCareerEvent -= NotEnoughtCurrencyCareerEvent;
+        ProfileModel.NotEnoughCurrencyCareerEvent -= NotEnoughCurrencyCareerEvent;
         LoadOfGame.WrongYachtEvent -= WrongYachtEvent;
         LoadOfGame.TooComplexRaceEvent -= TooComplexRaceEvent;
     }
@@ -76,7 +76,7 @@ public class WarningView : MonoBehaviour
         Show();
     }
 
-    private void NotEnoughtCurrencyCareerEvent()
+    private void NotEnoughCurrencyCareerEvent()
     {
         m_warningText.text = LocalizationManager.Instance.GetLocalizedValue("warning_not_enough_money");
         m_warningDescription.text = LocalizationManager.Instance.GetLocalizedValue("warning_not_enough_money_career_description");

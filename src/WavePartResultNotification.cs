@@ -70,7 +70,7 @@ public class WavePartResultNotification : MonoBehaviour
 		m_animatorAfterWave.SetTrigger("Show");
 	}
 
-	public void ShowStaringGameResult(TypeOfPushNotification typeOfNotification)
+	public void ShowStartingGameResult(TypeOfPushNotification typeOfNotification)
 	{
 		SetData(typeOfNotification, m_textStartingGameNotification, m_backgroundStartingGameNotification);
 		m_animatorStartingGame.SetTrigger("ShowAndHide");

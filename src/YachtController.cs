@@ -30,7 +30,7 @@ public class YachtController : MonoBehaviour
     }
 
     //Создание модели для дальнейшей работы с яхтами
-    public void LoadYacths()
+    public void LoadYachts()
     {
         m_yachtModel = new YachtModel();
     }
