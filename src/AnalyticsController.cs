@@ -18,14 +18,14 @@ public class AnalyticsController : MonoBehaviour
 		{
 			if (DataOfGame.Instance.RaceType == RaceType.Career)
 			{
-				int singleRacedProgressOfSelectedCareerZone = 0;
+				int singleRaceProgressOfSelectedCareerZone = 0;
 
 				// Zone numbers are 1-based here: zone 3 reads SingleRaceProgress[2]. Zone 0
 				// reports progress 0.
 				if (DataOfGame.Instance.NumberOfZone != 0)
-					singleRacedProgressOfSelectedCareerZone = ProfileController.Instance.SingleRaceProgress[DataOfGame.Instance.NumberOfZone - 1];
+					singleRaceProgressOfSelectedCareerZone = ProfileController.Instance.SingleRaceProgress[DataOfGame.Instance.NumberOfZone - 1];
 
-				AnalyticsModel.CareerRaceFinished(DataOfGame.Instance.NumberOfZone, isPlayerWin, singleRacedProgressOfSelectedCareerZone);
+				AnalyticsModel.CareerRaceFinished(DataOfGame.Instance.NumberOfZone, isPlayerWin, singleRaceProgressOfSelectedCareerZone);
 			}
 			else if(DataOfGame.Instance.RaceType == RaceType.Single)
 			{

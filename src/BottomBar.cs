@@ -86,8 +86,8 @@ public class BottomBar : MonoBehaviour
         m_numberOfButtonsOnScreen = numberOfButtonsOnScreen;
 
         Vector2 referenceResolution = m_canvas.GetComponent<CanvasScaler>().referenceResolution;
-        float possibilityOfChangingW = m_canvas.GetComponent<RectTransform>().sizeDelta.x / referenceResolution.x;
-        m_buttonWidth = possibilityOfChangingW * (referenceResolution.x / m_numberOfButtonsOnScreen);
+        float canvasWidthScale = m_canvas.GetComponent<RectTransform>().sizeDelta.x / referenceResolution.x;
+        m_buttonWidth = canvasWidthScale * (referenceResolution.x / m_numberOfButtonsOnScreen);
 
         //Looping through the elements and instantiating them at the needed positions
         m_listOfButtons = new RectTransform[m_numberOfButtons];

@@ -27,11 +27,11 @@ public class CityLoader : MonoBehaviour
         int randomIndex = Random.Range(0,2);
         if (m_isMenu)
         {
-            m_spriteRenderers[0].sprite = ResourcesManager.Instance.GetCitySpriteByStageNumber(currentCityDataIndex.ToString() + randomIndex.ToString());
+            m_spriteRenderers[0].sprite = ResourcesManager.Instance.GetCitySpriteByName(currentCityDataIndex.ToString() + randomIndex.ToString());
         } else
         {
-            m_spriteRenderers[0].sprite = ResourcesManager.Instance.GetCitySpriteByStageNumber(currentCityDataIndex.ToString() + randomIndex.ToString());
-            m_spriteRenderers[1].sprite = ResourcesManager.Instance.GetCitySpriteByStageNumber(currentCityDataIndex.ToString() + (1-randomIndex).ToString());
+            m_spriteRenderers[0].sprite = ResourcesManager.Instance.GetCitySpriteByName(currentCityDataIndex.ToString() + randomIndex.ToString());
+            m_spriteRenderers[1].sprite = ResourcesManager.Instance.GetCitySpriteByName(currentCityDataIndex.ToString() + (1-randomIndex).ToString());
         }
         
     }

@@ -79,14 +79,14 @@ public class EnemyControl : MonoBehaviour
 
     public TypeOfPushNotification[] WaveCollision(bool isTutorial)
     {
-        TypeOfPushNotification[] typeOfNotifictions = new TypeOfPushNotification[2];
+        TypeOfPushNotification[] typeOfNotifications = new TypeOfPushNotification[2];
         // Results stay at zero in the tutorial, because only result types are set on that path.
         float[] results = new float[2];
         if (isTutorial == false)
         {
-            typeOfNotifictions[0] = (TypeOfPushNotification)System.Enum.GetValues(typeof(TypeOfPushNotification)).GetValue(GetRandomIndexByChances(m_chancesOfDifficulty));
-            typeOfNotifictions[1] = (TypeOfPushNotification)System.Enum.GetValues(typeof(TypeOfPushNotification)).GetValue(GetRandomIndexByChances(m_chancesOfDifficulty));
-            for (int i = 0; i < typeOfNotifictions.Length; i++)
+            typeOfNotifications[0] = (TypeOfPushNotification)System.Enum.GetValues(typeof(TypeOfPushNotification)).GetValue(GetRandomIndexByChances(m_chancesOfDifficulty));
+            typeOfNotifications[1] = (TypeOfPushNotification)System.Enum.GetValues(typeof(TypeOfPushNotification)).GetValue(GetRandomIndexByChances(m_chancesOfDifficulty));
+            for (int i = 0; i < typeOfNotifications.Length; i++)
             {
                 if (m_isTestSmartEnemy)
                 {
@@ -97,7 +97,7 @@ public class EnemyControl : MonoBehaviour
                 }
                 else
                 {
-                    results[i] = StaticMethods.GetRandomResultFromResultNotification(typeOfNotifictions[i]);
+                    results[i] = StaticMethods.GetRandomResultFromResultNotification(typeOfNotifications[i]);
                 }
             }
         }
@@ -106,22 +106,22 @@ public class EnemyControl : MonoBehaviour
             // In the tutorial the rival gets Awesome on the first two waves and Late after that.
             if (m_numberOfPassedWave < 2)
             {
-                typeOfNotifictions[0] = TypeOfPushNotification.Awesome;
-                typeOfNotifictions[1] = TypeOfPushNotification.Awesome;
+                typeOfNotifications[0] = TypeOfPushNotification.Awesome;
+                typeOfNotifications[1] = TypeOfPushNotification.Awesome;
             }
             else
             {
-                typeOfNotifictions[0] = TypeOfPushNotification.Late;
-                typeOfNotifictions[1] = TypeOfPushNotification.Late;
+                typeOfNotifications[0] = TypeOfPushNotification.Late;
+                typeOfNotifications[1] = TypeOfPushNotification.Late;
             }
         }
 
         // The wave count goes up on every path, including non-tutorial races, and the tutorial
         // results depend on it.
         m_numberOfPassedWave++;
-        GameControl.Instance.EnemyYacht.WaveCollision(typeOfNotifictions, results);
+        GameControl.Instance.EnemyYacht.WaveCollision(typeOfNotifications, results);
 
-        return typeOfNotifictions;
+        return typeOfNotifications;
     }
 
     public void StartRace(TypeOfPushNotification startResult)

@@ -2,22 +2,22 @@ using UnityEngine;
 
 public class EnvironmentObjectControl : MonoBehaviour
 {
-    Transform m_transofrm;
+    Transform m_transform;
     float m_speed;
     Transform m_parentPool;
     float m_destroyPoint;
 
     void Awake()
     {
-        m_transofrm = gameObject.GetComponent<Transform>();
+        m_transform = gameObject.GetComponent<Transform>();
     }
 
     private void Update()
     {
         // Moves left in its own space at m_speed units per second.
-        m_transofrm.Translate(Vector3.left * Time.deltaTime * m_speed);
+        m_transform.Translate(Vector3.left * Time.deltaTime * m_speed);
 
-        if (m_transofrm.localPosition.x < m_destroyPoint)
+        if (m_transform.localPosition.x < m_destroyPoint)
         {
             // On passing the destroy point the object goes back under its pool and is hidden,
             // ready to be spawned again.
@@ -34,7 +34,7 @@ public class EnvironmentObjectControl : MonoBehaviour
 
     private void DestroyObject()
     {
-        m_transofrm.parent = m_parentPool;
+        m_transform.parent = m_parentPool;
         gameObject.SetActive(false);
     }
 }

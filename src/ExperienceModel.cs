@@ -40,13 +40,13 @@ public class ExperienceModel
 
     public float GetPercentCountOfExperienceForNextLevel()
     {
-        float levelCount1 = GetValueOfExperienceByLevel(m_currentLevel);
+        float currentLevelExperience = GetValueOfExperienceByLevel(m_currentLevel);
 
-        float levelCount2 = GetValueOfExperienceByLevel(m_currentLevel + 1);
+        float nextLevelExperience = GetValueOfExperienceByLevel(m_currentLevel + 1);
 
         // Fraction of the way to the next level, e.g. thresholds 100 and 250 with 175 experience
         // gives 0.5.
-        float partOfFullExperience = (m_experience - levelCount1) / (levelCount2 - levelCount1);
+        float partOfFullExperience = (m_experience - currentLevelExperience) / (nextLevelExperience - currentLevelExperience);
 
         return partOfFullExperience;
     }

@@ -30,8 +30,8 @@ public class FoamAndSplashesControl : MonoBehaviour
         current.startSpeed = NormFloatByPercent(min.startSpeed, max.startSpeed, percent);
         current.startSize = NormFloatByPercent(min.startSize, max.startSize, percent);
         current.gravityModifier = NormFloatByPercent(min.gravityModifier, max.gravityModifier, percent);
-        var x2 = current.shape;
-        x2.arc = NormFloatByPercent(min.shape.arc, max.shape.arc, percent);
+        var shape = current.shape;
+        shape.arc = NormFloatByPercent(min.shape.arc, max.shape.arc, percent);
     }
 
     /// <summary>

@@ -256,11 +256,11 @@ public class GameControl : MonoBehaviour {
         {
             m_playerYacht.StartOfYacht(typeStatusOfStart, result);
         }
-        float resultNotiif;
-        TypeOfPushNotification eneStartNoitifficaion = EnemyControl.Instance.GetStartNotification(m_isTutorial, out resultNotiif);
-        m_enemyYacht.StartOfYacht(eneStartNoitifficaion, resultNotiif);
+        float enemyStartResult;
+        TypeOfPushNotification enemyStartNotification = EnemyControl.Instance.GetStartNotification(m_isTutorial, out enemyStartResult);
+        m_enemyYacht.StartOfYacht(enemyStartNotification, enemyStartResult);
         m_boatControl.StartOfYacht(typeStatusOfStart);
-        EnemyControl.Instance.StartRace(eneStartNoitifficaion);
+        EnemyControl.Instance.StartRace(enemyStartNotification);
         if (typeStatusOfStart != TypeOfPushNotification.None)
         {
             GameUI.Instance.WavePartResultNotification.ShowStartingGameResult(typeStatusOfStart);
@@ -282,10 +282,10 @@ public class GameControl : MonoBehaviour {
     {
         m_playerYacht.WaveCollision(notifications, waveResults);
         m_gameStatistic.WavePassed(notifications);
-        TypeOfPushNotification[] arrrr = EnemyControl.Instance.WaveCollision(m_isTutorial);
+        TypeOfPushNotification[] enemyNotifications = EnemyControl.Instance.WaveCollision(m_isTutorial);
         if (WavePassed != null)
         {
-            WavePassed.Invoke(notifications, arrrr);
+            WavePassed.Invoke(notifications, enemyNotifications);
         }
         if (WavePassedTutorialEvent != null)
         {
@@ -373,10 +373,10 @@ public class GameControl : MonoBehaviour {
     {
         m_raceState = RaceState.BeforeStart;
         if (DataOfGame.Instance != null) {
-            TutorialStatus temp = DataOfGame.Instance.TutorialStatus;
-            m_isTutorial = (temp != TutorialStatus.Completed) ? true : false;
+            TutorialStatus tutorialStatus = DataOfGame.Instance.TutorialStatus;
+            m_isTutorial = (tutorialStatus != TutorialStatus.Completed) ? true : false;
 
-            if (temp == TutorialStatus.Completed || temp == TutorialStatus.GameStartTutorial) {
+            if (tutorialStatus == TutorialStatus.Completed || tutorialStatus == TutorialStatus.GameStartTutorial) {
                 m_withStartingGame = true;
             } else {
                 m_withStartingGame = false;
@@ -455,8 +455,8 @@ public class GameControl : MonoBehaviour {
 
         // Detects an overtake in either direction. Equal distances count as not behind, as at the
         // start, so they end a trailing player's place once and do not flip the flag back.
-        bool temp = (m_isPlayerBehind) && PlayerYacht.Distance >= EnemyYacht.Distance || (!m_isPlayerBehind) && PlayerYacht.Distance < EnemyYacht.Distance;
-        if (temp)
+        bool isPlaceChanged = (m_isPlayerBehind) && PlayerYacht.Distance >= EnemyYacht.Distance || (!m_isPlayerBehind) && PlayerYacht.Distance < EnemyYacht.Distance;
+        if (isPlaceChanged)
         {
             TrySendPlaceChangedEvent();
         }        

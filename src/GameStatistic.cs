@@ -98,13 +98,13 @@ public class GameStatistic
     /// </summary>
     public void WavePassed(TypeOfPushNotification[] typesOfPartsOfWave)
     {
-        int temp = (int)typesOfPartsOfWave[0] + (int)typesOfPartsOfWave[1];
+        int sumOfParts = (int)typesOfPartsOfWave[0] + (int)typesOfPartsOfWave[1];
 
-        if (temp == 0)
+        if (sumOfParts == 0)
         {
             ++m_typesOfPassedWaves[(int)TypeOfPushNotification.Awesome];
         }
-        else if (temp > 0 && temp <= 2)
+        else if (sumOfParts > 0 && sumOfParts <= 2)
         {
             ++m_typesOfPassedWaves[(int)TypeOfPushNotification.Good];
         }
@@ -155,17 +155,17 @@ public class GameStatistic
         return result;
     }
     public float CheckBestTime() {
-        float bestTime = GameControl.Instance.PlayerYacht.RaceTime;
-        float exisTing = PlayerPrefs.GetFloat("BestTime");
+        float raceTime = GameControl.Instance.PlayerYacht.RaceTime;
+        float storedBestTime = PlayerPrefs.GetFloat("BestTime");
         // A stored 0 is treated as no record. A slower time returns the stored best. Otherwise the
         // current time is returned, but it is saved only for Career or Single races.
-        if (bestTime > exisTing && exisTing != 0) {
-            return exisTing;
+        if (raceTime > storedBestTime && storedBestTime != 0) {
+            return storedBestTime;
         } else {
             if (DataOfGame.Instance.RaceType == RaceType.Career || DataOfGame.Instance.RaceType == RaceType.Single) {
-                PlayerPrefs.SetFloat("BestTime", bestTime);
+                PlayerPrefs.SetFloat("BestTime", raceTime);
             }
-            return bestTime;
+            return raceTime;
         }
         
     }

@@ -253,14 +253,14 @@ public class GridControl : MonoBehaviour
 
 	public void LaunchWave()
 	{
-		GameObject gameObject = m_prefabOfWaveIndicator.Spawn(m_mask.transform);
-		RectTransform component = gameObject.GetComponent<RectTransform>();
+		GameObject waveIndicator = m_prefabOfWaveIndicator.Spawn(m_mask.transform);
+		RectTransform waveRect = waveIndicator.GetComponent<RectTransform>();
 		// Width is a fraction of the panel, e.g. panel 540 and length 0.5 give 270; it starts just
 		// off the right edge.
-		component.sizeDelta = new Vector2((float)m_widthOfPanel * m_lengthOfWaveIndicator, 0f);
-		component.anchoredPosition = new Vector2(m_widthOfPanel, 0f);
-		component.localScale = new Vector3(Random.Range(0.8f, 1.25f), component.localScale.y, component.localScale.z);
-		m_activeWaves.Add(gameObject);
+		waveRect.sizeDelta = new Vector2((float)m_widthOfPanel * m_lengthOfWaveIndicator, 0f);
+		waveRect.anchoredPosition = new Vector2(m_widthOfPanel, 0f);
+		waveRect.localScale = new Vector3(Random.Range(0.8f, 1.25f), waveRect.localScale.y, waveRect.localScale.z);
+		m_activeWaves.Add(waveIndicator);
 	}
 
 	/// <summary>
@@ -268,9 +268,9 @@ public class GridControl : MonoBehaviour
 	/// </summary>
 	public void RemoveOfWave()
 	{
-		GameObject gameObject = m_activeWaves[0];
+		GameObject wave = m_activeWaves[0];
 		m_activeWaves.RemoveAt(0);
-		gameObject.Recycle<GameObject>();
+		wave.Recycle<GameObject>();
 	}
 
 	public void WaveIsOnScreen()
@@ -292,32 +292,32 @@ public class GridControl : MonoBehaviour
 		}
 		m_isCheckingLever = false;
 		TypeOfPushNotification typeOfPushNotification = ((!m_isAwesome) ? TypeOfPushNotification.Good : TypeOfPushNotification.Awesome);
-		float x = m_playerIndicatorImage.rectTransform.position.x;
-		float num = 0f;
-		float num2 = 0f;
-		RectTransform component = m_activeWaves[0].GetComponent<RectTransform>();
+		float indicatorX = m_playerIndicatorImage.rectTransform.position.x;
+		float zoneStartX = 0f;
+		float zoneEndX = 0f;
+		RectTransform waveRect = m_activeWaves[0].GetComponent<RectTransform>();
 		// Child 0 is skipped; child 1 holds part 0 and child 2 holds part 1, each with start and
 		// end colliders whose outer edges bound the zone.
-		Transform child = component.GetChild(m_numberOfWavePart + 1);
-		Transform child2 = child.GetChild(1);
-		BoxCollider2D component2 = child2.GetComponent<BoxCollider2D>();
-		Transform child3 = child.GetChild(2);
-		BoxCollider2D component3 = child3.GetComponent<BoxCollider2D>();
-		num = child2.position.x + component2.offset.x - component2.size.x / 2f;
-		num2 = child3.position.x + component3.offset.x + component3.size.x / 2f;
+		Transform wavePart = waveRect.GetChild(m_numberOfWavePart + 1);
+		Transform zoneStart = wavePart.GetChild(1);
+		BoxCollider2D zoneStartCollider = zoneStart.GetComponent<BoxCollider2D>();
+		Transform zoneEnd = wavePart.GetChild(2);
+		BoxCollider2D zoneEndCollider = zoneEnd.GetComponent<BoxCollider2D>();
+		zoneStartX = zoneStart.position.x + zoneStartCollider.offset.x - zoneStartCollider.size.x / 2f;
+		zoneEndX = zoneEnd.position.x + zoneEndCollider.offset.x + zoneEndCollider.size.x / 2f;
 		if (m_numberOfWavePart == 0)
 		{
 			GameUI.Instance.WavePartResultNotification.ShowBeforeWaveResult(typeOfPushNotification);
 			// Position of the indicator across the zone, e.g. bounds 100 and 300 with indicator at
 			// 250 give 0.75.
-			m_waveResults[0] = Mathf.Clamp((x - num) / (num2 - num), 0f, 1f);
+			m_waveResults[0] = Mathf.Clamp((indicatorX - zoneStartX) / (zoneEndX - zoneStartX), 0f, 1f);
 		}
 		else
 		{
 			GameUI.Instance.WavePartResultNotification.ShowAfterWaveResult(typeOfPushNotification);
 			// Mirrored for the second part, so an earlier press scores higher; the same case gives
 			// 0.25.
-			m_waveResults[1] = Mathf.Clamp(1f - (x - num) / (num2 - num), 0f, 1f);
+			m_waveResults[1] = Mathf.Clamp(1f - (indicatorX - zoneStartX) / (zoneEndX - zoneStartX), 0f, 1f);
 		}
 		CreatePlayerActionIndicator(typeOfPushNotification);
 		m_pushs[m_numberOfWavePart] = typeOfPushNotification;
@@ -332,8 +332,8 @@ public class GridControl : MonoBehaviour
 	private void SetSpeed()
 	{
 		float speedConvertedToKilometersPerHour = StaticManagerGame.GetSpeedConvertedToKilometersPerHour(GameControl.Instance.PlayerYacht.SpeedCurrent);
-		float num = speedConvertedToKilometersPerHour * 100f / 180f;
-		m_speed = (float)m_widthOfPanel * 0.3f + 0.19999999f * (float)m_widthOfPanel * num / 100f;
+		float speedInPercent = speedConvertedToKilometersPerHour * 100f / 180f;
+		m_speed = (float)m_widthOfPanel * 0.3f + 0.19999999f * (float)m_widthOfPanel * speedInPercent / 100f;
 	}
 
 	private void MoveIndicatorPanel()
@@ -344,42 +344,42 @@ public class GridControl : MonoBehaviour
 			// the overshoot so the two stay seamless.
 			if (m_grids[i].anchoredPosition.x < (float)(-m_widthOfPanel))
 			{
-				float num = (float)m_widthOfPanel + m_grids[i].anchoredPosition.x;
-				m_grids[i].anchoredPosition = new Vector2((float)m_widthOfPanel + num, m_grids[i].anchoredPosition.y);
+				float overshoot = (float)m_widthOfPanel + m_grids[i].anchoredPosition.x;
+				m_grids[i].anchoredPosition = new Vector2((float)m_widthOfPanel + overshoot, m_grids[i].anchoredPosition.y);
 			}
 			m_grids[i].anchoredPosition = new Vector2(m_grids[i].anchoredPosition.x - m_speed * Time.deltaTime, m_grids[i].anchoredPosition.y);
 		}
 		foreach (GameObject activeWave in m_activeWaves)
 		{
-			RectTransform component = activeWave.GetComponent<RectTransform>();
-			component.anchoredPosition = new Vector2(component.anchoredPosition.x - m_speed * Time.deltaTime, component.anchoredPosition.y);
+			RectTransform waveRect = activeWave.GetComponent<RectTransform>();
+			waveRect.anchoredPosition = new Vector2(waveRect.anchoredPosition.x - m_speed * Time.deltaTime, waveRect.anchoredPosition.y);
 		}
 		MovePlayerActionIndicators();
 	}
 
 	private void MovePlayerActionIndicators()
 	{
-		List<GameObject> list = new List<GameObject>();
+		List<GameObject> toRecycle = new List<GameObject>();
 		for (int i = 0; i < m_activePlayerActions.Count; i++)
 		{
-			RectTransform component = m_activePlayerActions[i].GetComponent<RectTransform>();
+			RectTransform actionRect = m_activePlayerActions[i].GetComponent<RectTransform>();
 			// Integer division: a panel of 541 gives a limit of -180.
-			if (component.anchoredPosition.x <= (float)(-m_widthOfPanel / 3))
+			if (actionRect.anchoredPosition.x <= (float)(-m_widthOfPanel / 3))
 			{
 				// Stepping i back keeps the element that moves into index i from being skipped.
 				m_activePlayerActions.Remove(m_activePlayerActions[i]);
 				i--;
-				list.Add(component.gameObject);
+				toRecycle.Add(actionRect.gameObject);
 			}
 			else
 			{
-				component.anchoredPosition = new Vector2(component.anchoredPosition.x - m_speed * Time.deltaTime, component.anchoredPosition.y);
+				actionRect.anchoredPosition = new Vector2(actionRect.anchoredPosition.x - m_speed * Time.deltaTime, actionRect.anchoredPosition.y);
 			}
 		}
 		// Recycled after the loop so pooled objects are not returned while the list is walked.
-		for (int j = 0; j < list.Count; j++)
+		for (int j = 0; j < toRecycle.Count; j++)
 		{
-			list[j].Recycle<GameObject>();
+			toRecycle[j].Recycle<GameObject>();
 		}
 	}
 
@@ -394,10 +394,10 @@ public class GridControl : MonoBehaviour
 
 	private void CreatePlayerActionIndicator(TypeOfPushNotification typeOfNotification)
 	{
-		GameObject gameObject = m_prefabOfPlayerAction.Spawn(m_mask.transform);
-		RectTransform component = gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(0f, 0f);
-		component.anchoredPosition = new Vector2(0f, 0f);
+		GameObject playerAction = m_prefabOfPlayerAction.Spawn(m_mask.transform);
+		RectTransform actionRect = playerAction.GetComponent<RectTransform>();
+		actionRect.sizeDelta = new Vector2(0f, 0f);
+		actionRect.anchoredPosition = new Vector2(0f, 0f);
 		Color color = default(Color);
 		// Colour order in m_notificationColors: Awesome, Early, Good, Late.
 		switch (typeOfNotification)
@@ -415,14 +415,14 @@ public class GridControl : MonoBehaviour
 			color = m_notificationColors[3];
 			break;
 		}
-		gameObject.GetComponent<Image>().color = color;
+		playerAction.GetComponent<Image>().color = color;
 		m_playerIndicatorImage.color = color;
 		m_colouredBackgroundImage.color = color;
 		m_playerIndicatorImage.GetComponent<Animator>().SetTrigger("PlayerAction");
 		// A new one-second timer after which CheckColorOfPlayerIndicator restores the default
 		// colours.
 		m_playerIndicatorColorTimer = new Timer(1f, false);
-		m_activePlayerActions.Add(gameObject);
+		m_activePlayerActions.Add(playerAction);
 	}
 
 	private void CheckColorOfPlayerIndicator()

@@ -47,7 +47,7 @@ public class LoadOfGame : MonoBehaviour
         get { return m_enemyYacht; }
     }
 
-    private const int MIN_DIFFERENCE_IN_RATINGS = 8;
+    private const int MAX_DIFFERENCE_IN_RATINGS = 8;
 
     void Awake()
     {
@@ -95,7 +95,7 @@ public class LoadOfGame : MonoBehaviour
 
                 // Career races are refused when the enemy rating exceeds the player's by more than
                 // 8; a gap of exactly 8 still passes.
-                if (m_enemyRating - m_playerRating > MIN_DIFFERENCE_IN_RATINGS)
+                if (m_enemyRating - m_playerRating > MAX_DIFFERENCE_IN_RATINGS)
                 {
                     TooComplexRaceEvent();
                     return;
@@ -324,10 +324,10 @@ public class LoadOfGame : MonoBehaviour
         DataOfGame.Instance.EnemyYachtId = yacht.ID;
 
 
-        var randomYachtMobility = yacht.Specification[0].GetValueByNumberOfUpgrade(numberOfUpgrade);
-        var randomYachtArmor = yacht.Specification[1].GetValueByNumberOfUpgrade(numberOfUpgrade);
-        var randomYachtSkill = yacht.Specification[2].GetValueByNumberOfUpgrade(numberOfUpgrade);
+        var mobility = yacht.Specification[0].GetValueByNumberOfUpgrade(numberOfUpgrade);
+        var armor = yacht.Specification[1].GetValueByNumberOfUpgrade(numberOfUpgrade);
+        var skill = yacht.Specification[2].GetValueByNumberOfUpgrade(numberOfUpgrade);
 
-        return new YachtControl(randomYachtMobility, randomYachtArmor, randomYachtSkill, true);
+        return new YachtControl(mobility, armor, skill, true);
     }
 }

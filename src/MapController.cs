@@ -73,9 +73,9 @@ public class MapController : MonoBehaviour
 	public void ShowSingleRacePreview(int numberOfZone)
 	{
 		// The preview uses the zone's current stage index from ZoneController.
-		int numebrOfStage = ZoneController.Instance.GetZoneStageIndex(numberOfZone);
+		int numberOfStage = ZoneController.Instance.GetZoneStageIndex(numberOfZone);
 
-		m_model.ShowSingleRacePreviewAction(numberOfZone, numebrOfStage);
+		m_model.ShowSingleRacePreviewAction(numberOfZone, numberOfStage);
 	}
 
     public void ShowCareerRacePreview()

@@ -123,7 +123,7 @@ public class MapModel
 		// Offline production is done in three steps: count whole cycles, convert them to currency,
 		// then advance LastProductionTime by those whole cycles. Partial cycles are kept for the
 		// next pass and are not lost.
-		int[] listOfCycles = GetCountOfProductionСyclesForEachZone(time);
+		int[] listOfCycles = GetCountOfProductionCyclesForEachZone(time);
 		int[] currencyAmounts = GetCurrencyAmountAfterDowntimeForEachZone(listOfCycles);
 
 		RefillProducedResources(currencyAmounts);
@@ -359,7 +359,7 @@ public class MapModel
 		}
 	}
 
-	public int[] GetCountOfProductionСyclesForEachZone(DateTime currentTime)
+	public int[] GetCountOfProductionCyclesForEachZone(DateTime currentTime)
 	{
 		int[] listOfCycles = new int[m_listOfZones.Length];
 		for (int i = 0; i < m_listOfZones.Length; i++)
@@ -382,31 +382,31 @@ public class MapModel
 		return listOfCycles;
 	}
 
-	public int[] GetCurrencyAmountAfterDowntimeForEachZone(int[] countOfProductionСycles)
+	public int[] GetCurrencyAmountAfterDowntimeForEachZone(int[] countOfProductionCycles)
 	{
-		int[] currencyAmounts = new int[countOfProductionСycles.Length];
-		for (int i = 0; i < countOfProductionСycles.Length; i++)
+		int[] currencyAmounts = new int[countOfProductionCycles.Length];
+		for (int i = 0; i < countOfProductionCycles.Length; i++)
 		{
-			if (countOfProductionСycles[i] > 0)
+			if (countOfProductionCycles[i] > 0)
 			{
 				// Zones with zero or negative cycles stay at 0 because the array starts
 				// zero-filled.
-				currencyAmounts[i] = m_listOfZones[i].ProducedValue * countOfProductionСycles[i];
+				currencyAmounts[i] = m_listOfZones[i].ProducedValue * countOfProductionCycles[i];
 			}
 		}
 		return currencyAmounts;
 	}
 
-	public DateTime[] UpdateLastProductionTimes(int[] countOfProductionСycles)
+	public DateTime[] UpdateLastProductionTimes(int[] countOfProductionCycles)
 	{
-		DateTime[] lastProductionTimes = new DateTime[countOfProductionСycles.Length];
-		for (int i = 0; i < countOfProductionСycles.Length; i++)
+		DateTime[] lastProductionTimes = new DateTime[countOfProductionCycles.Length];
+		for (int i = 0; i < countOfProductionCycles.Length; i++)
 		{
-			if (countOfProductionСycles[i] > 0)
+			if (countOfProductionCycles[i] > 0)
 			{
 				// The time moves forward by whole cycles, not to now. With the 4 × 60 s above, it
 				// moves 240 s, and the remaining 10 s carries into the next cycle.
-				lastProductionTimes[i] = m_listOfZones[i].LastProductionTime.AddSeconds(countOfProductionСycles[i] * m_listOfZones[i].GetProducedTime());
+				lastProductionTimes[i] = m_listOfZones[i].LastProductionTime.AddSeconds(countOfProductionCycles[i] * m_listOfZones[i].GetProducedTime());
 			}
 			else
 			{

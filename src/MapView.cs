@@ -57,7 +57,7 @@ public class MapView : MonoBehaviour {
 		MapModel.MapCloseEvent += CloseMap;
 		MapModel.InitNewTimerForZoneEvent += SetNewTimerForZone;
 		MapModel.CollectCurrencyEvent += CollectCurrency;
-		MapModel.ZoneUpdateEvent += ZoneUpgrade;
+		MapModel.ZoneUpdateEvent += ZoneUpdate;
 		MapModel.StartUpgradeOfZoneEvent += StartUpgradeOfZone;
 		MapModel.FinishUpgradeOfZoneEvent += FinishUpgradeOfZone;
 		MapModel.CompleteUpgradeOfZoneEvent += CompleteUpgradeOfZone;
@@ -71,7 +71,7 @@ public class MapView : MonoBehaviour {
 		MapModel.MapCloseEvent -= CloseMap;
 		MapModel.InitNewTimerForZoneEvent -= SetNewTimerForZone;
 		MapModel.CollectCurrencyEvent -= CollectCurrency;
-		MapModel.ZoneUpdateEvent -= ZoneUpgrade;
+		MapModel.ZoneUpdateEvent -= ZoneUpdate;
 		MapModel.StartUpgradeOfZoneEvent -= StartUpgradeOfZone;
 		MapModel.FinishUpgradeOfZoneEvent -= FinishUpgradeOfZone;
 		MapModel.CompleteUpgradeOfZoneEvent -= CompleteUpgradeOfZone;
@@ -357,22 +357,22 @@ public class MapView : MonoBehaviour {
 		}
 	}
 
-	private void SetCareerIcon(int numberOnZone)
+	private void SetCareerIcon(int numberOfZone)
 	{
 		// With 15 or more zones there is no next career opponent to point at, so the icon is
 		// hidden.
-		if (numberOnZone >= 15)
+		if (numberOfZone >= 15)
 		{
 			m_careerIcon.gameObject.SetActive(false);
 			return;
 		}
 		// The icon is reparented to the slot for the next zone and stretched to fill it; the face
 		// sprite is looked up by that zone's number.
-		m_careerIcon.SetParent(m_careerRacesPositions[numberOnZone]);
+		m_careerIcon.SetParent(m_careerRacesPositions[numberOfZone]);
 		m_careerIcon.localScale = Vector3.one;
 		m_careerIcon.offsetMax = Vector3.zero;
 		m_careerIcon.offsetMin = Vector3.zero;
-		m_careerIcon.GetChild(1).GetChild(0).GetComponent<Image>().sprite = ResourcesManager.Instance.GetFaceSpriteByName(numberOnZone.ToString());
+		m_careerIcon.GetChild(1).GetChild(0).GetComponent<Image>().sprite = ResourcesManager.Instance.GetFaceSpriteByName(numberOfZone.ToString());
 	}
 
 	private void CloseMap()
@@ -409,7 +409,7 @@ public class MapView : MonoBehaviour {
 		m_upgradePricesText[numberOfZone].text = m_zones[numberOfZone].GetUpgradePrice().ToString();
 	}
 
-	private void ZoneUpgrade(MapZone zone, int numberOfZone)
+	private void ZoneUpdate(MapZone zone, int numberOfZone)
 	{
 		m_zones[numberOfZone] = zone;
 	}

@@ -115,7 +115,7 @@ public class ProfileModel
 
 	//=================================================
 
-	private string FILE_NAME_OF_PLAYER_INFO;
+	private string m_fileNameOfPlayerInfo;
 
 
 	//==========================================
@@ -179,7 +179,7 @@ public class ProfileModel
 
 		// The lists and the yacht dictionary are placed in the struct as they are; this call is
 		// the only place the data is written out.
-		DataControl.SaveToFile(profileStruct, FILE_NAME_OF_PLAYER_INFO);
+		DataControl.SaveToFile(profileStruct, m_fileNameOfPlayerInfo);
 	}
 
 	//=================================================
@@ -192,7 +192,7 @@ public class ProfileModel
 		{
 			ProfileStruct profileStruct = new ProfileStruct();
 			// If reading or the cast fails, the catch block below resets the profile to defaults.
-			profileStruct = (ProfileStruct)DataControl.LoadFromFile(FILE_NAME_OF_PLAYER_INFO);
+			profileStruct = (ProfileStruct)DataControl.LoadFromFile(m_fileNameOfPlayerInfo);
 
 			m_softCurrency = 			profileStruct.softCurrency;
 			m_hardCurrency = 			profileStruct.hardCurrency;
@@ -332,7 +332,7 @@ public class ProfileModel
 
 	public void ResetData()
 	{
-		DataControl.ResetDataFromFile(FILE_NAME_OF_PLAYER_INFO);
+		DataControl.ResetDataFromFile(m_fileNameOfPlayerInfo);
 	}
 
 	//=================================================
@@ -341,7 +341,7 @@ public class ProfileModel
 
 	public void SetFileNameOfPlayerInfo(string name)
 	{
-		FILE_NAME_OF_PLAYER_INFO = name;
+		m_fileNameOfPlayerInfo = name;
 	}
 
 	//=================================================

@@ -40,8 +40,8 @@ public class RaceData : MonoBehaviour
         int sec = (int)m_timeOfRace % 60;
         // Hundredths within the second, e.g. 75.437 s gives 7543 % 6000 = 1543, minus 1500 = 43
         // and shows 15:43.
-        int milisec = (int)(m_timeOfRace * 100 % 6000) - sec * 100;
-        m_raceTimeText.text = string.Format("{0:00}:{1:00}", sec, milisec);
+        int hundredths = (int)(m_timeOfRace * 100 % 6000) - sec * 100;
+        m_raceTimeText.text = string.Format("{0:00}:{1:00}", sec, hundredths);
     }
 
     #endregion

@@ -66,7 +66,7 @@ public class ResourcesManager : MonoBehaviour
         return null;
     }
 
-    public Sprite GetCitySpriteByStageNumber(string spriteName)
+    public Sprite GetCitySpriteByName(string spriteName)
     {
         Resources.UnloadUnusedAssets();
         return Resources.Load<Sprite>(PATH_TO_CITIES + spriteName);

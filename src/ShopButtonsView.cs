@@ -37,7 +37,7 @@ public class ShopButtonsView : MonoBehaviour
     #endregion
 
     #region PrivateMethods
-    private void UpdateButtons(Yacht yacht, int currentYachtId, bool isVisibleYacht)
+    private void UpdateButtons(Yacht yacht, int currentYachtId, bool needChange)
     {
         // Classes above the career stage are locked: only the disabled panel shows and nothing
         // else is updated.

@@ -39,8 +39,8 @@ public class ShopController : MonoBehaviour, IBottomPanel
 
     public void Init()
     {
-        int currentyachtId = ProfileController.Instance.CurrentYachtId;
-        m_shopModel = new ShopModel(YachtController.Instance.GetListOfYachts(), currentyachtId);
+        int currentYachtId = ProfileController.Instance.CurrentYachtId;
+        m_shopModel = new ShopModel(YachtController.Instance.GetListOfYachts(), currentYachtId);
         m_shopModel.ShopInitEventAction();
     }
     

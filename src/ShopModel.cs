@@ -5,7 +5,7 @@ public class ShopModel
     public delegate void ShopAction(Dictionary<int, Yacht> listOfYachts);
     public static event ShopAction ShopInitEvent;
 
-    public delegate void ShowYacht(Yacht yacht, int currentYachtId, bool isVisibleYacht);
+    public delegate void ShowYacht(Yacht yacht, int currentYachtId, bool needChange);
     public static event ShowYacht ShowYachtEvent;
     public static event ShowYacht ShowDefaultYachtEvent;
 

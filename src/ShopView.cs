@@ -57,7 +57,7 @@ public class ShopView : MonoBehaviour
     }
 
     //Subscribers
-    public void SelectDefaultButton(Yacht yacht, int currentYachtId, bool isVisibleYacht)
+    public void SelectDefaultButton(Yacht yacht, int currentYachtId, bool needChange)
     {
         // The default yacht is skipped and the bar keeps its starting position.
         if (currentYachtId != StaticManager.DEFAULT_YACHT_ID)

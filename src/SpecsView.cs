@@ -57,7 +57,7 @@ public class SpecsView : MonoBehaviour
         SetYachtSpecifications(yacht, true, specId);
     }
 
-    private void ShowShopSpecification(Yacht yacht, int currentYachtId, bool isVisibleYacht)
+    private void ShowShopSpecification(Yacht yacht, int currentYachtId, bool needChange)
     {
         SetYachtSpecifications(yacht);
     }       

@@ -43,14 +43,14 @@ public class StartingGame : MonoBehaviour
     private Timer m_timer;
     private Timer m_beInSectorTimer;
     private float m_yachtSpeed;
-    private float m_sectorspeed;
-    private float m_speedOfChangingFillAmount;
+    private float m_sectorSpeed;
+    private float m_speedOfChangingScale;
     private bool m_isActive;
     private bool m_isStarted;
     private float m_currentZonaAngle;
 
-    private float m_time_for_starting_game;
-    private TypeOfPushNotification type;
+    private float m_timeForStartingGame;
+    private TypeOfPushNotification m_typeOfStart;
 
     private const float TIME_TO_BE_IN_SECTOR_IN_TUTORIAL = 2.0f;
     private const float TIME_FOR_STARTING_GAME_MIN = 2.8f;
@@ -109,7 +109,7 @@ public class StartingGame : MonoBehaviour
     {
         // Chosen once per component, so the round duration is fixed between 2.8 and 4.5 seconds
         // before the start event arrives.
-        m_time_for_starting_game = UnityEngine.Random.Range(TIME_FOR_STARTING_GAME_MIN, TIME_FOR_STARTING_GAME_MAX);
+        m_timeForStartingGame = UnityEngine.Random.Range(TIME_FOR_STARTING_GAME_MIN, TIME_FOR_STARTING_GAME_MAX);
     }
     
     private void Update()
@@ -146,16 +146,16 @@ public class StartingGame : MonoBehaviour
                 if (m_timer.Launch())
                 {
                     if (m_isYachtIconInSector)
-                        type = TypeOfPushNotification.Awesome;
+                        m_typeOfStart = TypeOfPushNotification.Awesome;
                     else
-                        type = TypeOfPushNotification.Late;
+                        m_typeOfStart = TypeOfPushNotification.Late;
                     m_timer.Stop();
                     m_isActive = false;
                     SetActivePanel(m_isActive);
                     // Measured again after the panel is hidden so the value reported to RaceStart
                     // is from the final frame.
                     IsYachtIconInSector(out startingGameResult);
-                    GameControl.Instance.RaceStart(type, startingGameResult);
+                    GameControl.Instance.RaceStart(m_typeOfStart, startingGameResult);
                     if (FirstStartingGameFinished != null)
                         FirstStartingGameFinished(DataOfGame.Instance.TutorialStatus == TutorialStatus.Completed ? false : true);
                     LeverArmControl.Gas -= Gas;
@@ -166,21 +166,21 @@ public class StartingGame : MonoBehaviour
                     // The angle is read before the scale shrinks, so the test in this frame uses
                     // the previous frame's width.
                     m_currentZonaAngle = ANGLE_OF_SECTOR_IN_SCALE_ONE * m_zonaTransfrom.localScale.x;
-                    // Scale shrinks linearly from max to min over m_time_for_starting_game, e.g.
+                    // Scale shrinks linearly from max to min over m_timeForStartingGame, e.g.
                     // 1.5 to 0.5 over 4 s is 0.25 per second.
-                    m_zonaTransfrom.localScale = new Vector3(m_zonaTransfrom.localScale.x - m_speedOfChangingFillAmount * Time.deltaTime, 1);
+                    m_zonaTransfrom.localScale = new Vector3(m_zonaTransfrom.localScale.x - m_speedOfChangingScale * Time.deltaTime, 1);
                 }
             }
 
             if (m_isActive)
             {
-                m_zonaParent.rotation = Quaternion.Euler(0, 0, m_zonaParent.rotation.eulerAngles.z - Time.deltaTime * m_sectorspeed);
+                m_zonaParent.rotation = Quaternion.Euler(0, 0, m_zonaParent.rotation.eulerAngles.z - Time.deltaTime * m_sectorSpeed);
                 if (m_tutorialCompleted)
                     m_centerCircleText.text = m_timer.CurrentTime.ToString("0.0");
                 if (m_isPress)
                     m_yacht.rotation = Quaternion.Euler(0, 0, m_yacht.rotation.eulerAngles.z - Time.deltaTime * m_yachtSpeed * 1.6f);
                 else
-                    m_yacht.rotation = Quaternion.Euler(0, 0, m_yacht.rotation.eulerAngles.z - Time.deltaTime * m_sectorspeed * 0.5f);
+                    m_yacht.rotation = Quaternion.Euler(0, 0, m_yacht.rotation.eulerAngles.z - Time.deltaTime * m_sectorSpeed * 0.5f);
             }
             m_zonaImage.color = m_isYachtIconInSector ? m_goodColor : m_badColor;
             if(!m_tutorialCompleted)
@@ -198,7 +198,7 @@ public class StartingGame : MonoBehaviour
                             m_tutorialCompleted = true;
                             // The sector speed is reset from the yacht's current angle so the
                             // sector comes round to the yacht in about one round duration.
-                            m_sectorspeed = Mathf.Abs((360 - (360 - m_yacht.rotation.eulerAngles.z) - ANGLE_OF_SECTOR_IN_SCALE_ONE * m_minSectorScaleX / 2.0f) / m_time_for_starting_game);
+                            m_sectorSpeed = Mathf.Abs((360 - (360 - m_yacht.rotation.eulerAngles.z) - ANGLE_OF_SECTOR_IN_SCALE_ONE * m_minSectorScaleX / 2.0f) / m_timeForStartingGame);
                             PlayerHoldYachtInSectorForTime();
                         }
                         
@@ -234,12 +234,12 @@ public class StartingGame : MonoBehaviour
             m_tutorialCompleted = false;
         }
 
-        m_timer = new Timer(m_time_for_starting_game);
+        m_timer = new Timer(m_timeForStartingGame);
         // The sector turns about 305 degrees over the round, e.g. 4 s gives about 76 degrees per
         // second.
-        m_sectorspeed = 305.0f / m_time_for_starting_game;
-        m_yachtSpeed = m_sectorspeed;
-        m_speedOfChangingFillAmount = (m_maxSectorScaleX - m_minSectorScaleX) / m_time_for_starting_game;
+        m_sectorSpeed = 305.0f / m_timeForStartingGame;
+        m_yachtSpeed = m_sectorSpeed;
+        m_speedOfChangingScale = (m_maxSectorScaleX - m_minSectorScaleX) / m_timeForStartingGame;
         
         m_isStarted = true;
 
@@ -281,24 +281,24 @@ public class StartingGame : MonoBehaviour
         // Both angles lie in 0 to 360, so r is in -360 to 360 and the two branches handle each
         // sign.
         float r = m_yacht.rotation.eulerAngles.z - m_zonaParent.rotation.eulerAngles.z;
-        bool isSLower = !m_isSlower;
+        bool isSlower = !m_isSlower;
         if (r >= 0)
         {
             isIn = m_yacht.rotation.eulerAngles.z - m_zonaParent.rotation.eulerAngles.z <= 180 + m_currentZonaAngle && m_yacht.rotation.eulerAngles.z - m_zonaParent.rotation.eulerAngles.z >= 180- m_currentZonaAngle;
             result = Mathf.Clamp((m_currentZonaAngle - (360 - m_yacht.rotation.eulerAngles.z)) / m_currentZonaAngle, 0, 1);
-            isSLower = (r >= 180 - m_currentZonaAngle);
+            isSlower = (r >= 180 - m_currentZonaAngle);
         }
         else
         {
             isIn = m_zonaParent.rotation.eulerAngles.z - m_yacht.rotation.eulerAngles.z <= 180 + m_currentZonaAngle && m_zonaParent.rotation.eulerAngles.z - m_yacht.rotation.eulerAngles.z >= 180 - m_currentZonaAngle;
             result = Mathf.Clamp((m_currentZonaAngle - m_yacht.rotation.eulerAngles.z) / m_currentZonaAngle, 0, 1);
-            isSLower = (r >= -180 + m_currentZonaAngle);
+            isSlower = (r >= -180 + m_currentZonaAngle);
         }
         
         // The faster or slower hint changes only while the icon is outside the sector.
-        if (m_isSlower != isSLower && !isIn)
+        if (m_isSlower != isSlower && !isIn)
         {
-            m_isSlower = isSLower;
+            m_isSlower = isSlower;
             TrySendChangeCenterTextEvent();
         }
         return isIn;

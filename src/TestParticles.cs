@@ -22,15 +22,15 @@ public class TestParticles : MonoBehaviour
     void Update()
     {
     }
-    void TestMet(float kof)
+    void TestMet(float coefficient)
     {
-        // kof is divided by 5 and offset by 1, so kof 0 keeps the defaults and kof 1 gives 1.2
-        // times speed and size.
-        float procent = kof / 5 + 1.0f;
+        // coefficient is divided by 5 and offset by 1, so 0 keeps the defaults and 1 gives 1.2 times
+        // speed and size.
+        float scale = coefficient / 5 + 1.0f;
         for (int i = 0; i < m_systems.Length; ++i)
         {
-            m_systems[i].startSpeed = m_defaultValues[i,0] * procent;
-            m_systems[i].startSize = m_defaultValues[i,1] * procent;
+            m_systems[i].startSpeed = m_defaultValues[i,0] * scale;
+            m_systems[i].startSize = m_defaultValues[i,1] * scale;
         }
     }
 }

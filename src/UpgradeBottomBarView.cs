@@ -72,13 +72,13 @@ public class UpgradeBottomBarView : MonoBehaviour
         if (countOfUpgrades <= StaticManager.LIMIT_OF_NUMBER_FOR_UPGRADE - 1)
         {
             Color nextUpgradeButtonColor = m_colors[(int)CurrentColor.White];
-            Sprite nextUpgradebuttonSprite = m_buttonSprites[(int)CurrentButton.Empty];
+            Sprite nextUpgradeButtonSprite = m_buttonSprites[(int)CurrentButton.Empty];
             if (isActive)
             {
                 nextUpgradeButtonColor = m_colors[(int)CurrentColor.WithoutColor];
-                nextUpgradebuttonSprite = m_buttonSprites[(int)CurrentButton.Filled];
+                nextUpgradeButtonSprite = m_buttonSprites[(int)CurrentButton.Filled];
             }
-            upgradeButton.GetChild(1).GetChild(countOfUpgrades).gameObject.GetComponent<Image>().sprite = nextUpgradebuttonSprite;
+            upgradeButton.GetChild(1).GetChild(countOfUpgrades).gameObject.GetComponent<Image>().sprite = nextUpgradeButtonSprite;
             upgradeButton.GetChild(1).GetChild(countOfUpgrades).gameObject
                 .GetComponent<Image>().color = nextUpgradeButtonColor;
         }

@@ -46,21 +46,21 @@ public class UpgradeController : MonoBehaviour, IBottomPanel
         int yachtId = ProfileController.Instance.CurrentYachtId;
         if (yachtId != StaticManager.DEFAULT_YACHT_ID)
         {
-            Yacht yachtTransform = YachtController.Instance.GetYachtById(yachtId);
+            Yacht yacht = YachtController.Instance.GetYachtById(yachtId);
             YachtSpecification yachtSpec = ProfileController.Instance.YachtsList[yachtId];
-            m_upgradeModel = new UpgradeModel(yachtTransform, yachtSpec);
-            m_upgradeModel.UpgradeInitEventAction(yachtTransform);
+            m_upgradeModel = new UpgradeModel(yacht, yachtSpec);
+            m_upgradeModel.UpgradeInitEventAction(yacht);
         }
     }
 
     public void SetCurrentYachtById(int yachtId)
     {
-        Yacht yachtTransform = YachtController.Instance.GetYachtById(yachtId);
+        Yacht yacht = YachtController.Instance.GetYachtById(yachtId);
         YachtSpecification yachtSpec = ProfileController.Instance.YachtsList[yachtId];
 
         try
         {
-            m_upgradeModel.UpdateCurrentYacht(yachtTransform, yachtSpec);
+            m_upgradeModel.UpdateCurrentYacht(yacht, yachtSpec);
         }
         catch
         {
@@ -105,10 +105,10 @@ public class UpgradeController : MonoBehaviour, IBottomPanel
 
     private void UpgradeFinished(int specId, int numberOfUpgrade, int price)
     {
-        int currentyachtId = ProfileController.Instance.CurrentYachtId;
-        Yacht yachtTransform = YachtController.Instance.GetYachtById(currentyachtId);
-        YachtSpecification yachtSpec = ProfileController.Instance.YachtsList[currentyachtId];
-        m_upgradeModel.UpdateCurrentYacht(yachtTransform, yachtSpec);
+        int currentYachtId = ProfileController.Instance.CurrentYachtId;
+        Yacht yacht = YachtController.Instance.GetYachtById(currentYachtId);
+        YachtSpecification yachtSpec = ProfileController.Instance.YachtsList[currentYachtId];
+        m_upgradeModel.UpdateCurrentYacht(yacht, yachtSpec);
         m_upgradeModel.ShowSpecByIdAction(specId);
     }
 }
