@@ -33,8 +33,7 @@ public class EnergyView : MonoBehaviour
         // count above 10 gives a fraction above 1.
         float target = 10f;
 
-        // Cast before dividing, or integer division would give 0 for every count below 10.
-        float percent = (float) energyCurrentCount / target;
+        float percent = energyCurrentCount / target;
 
         m_energyText.text = energyCurrentCount.ToString() + "/" + target.ToString();
 

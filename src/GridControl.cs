@@ -257,7 +257,7 @@ public class GridControl : MonoBehaviour
 		RectTransform waveRect = waveIndicator.GetComponent<RectTransform>();
 		// Width is a fraction of the panel, e.g. panel 540 and length 0.5 give 270; it starts just
 		// off the right edge.
-		waveRect.sizeDelta = new Vector2((float)m_widthOfPanel * m_lengthOfWaveIndicator, 0f);
+		waveRect.sizeDelta = new Vector2(m_widthOfPanel * m_lengthOfWaveIndicator, 0f);
 		waveRect.anchoredPosition = new Vector2(m_widthOfPanel, 0f);
 		waveRect.localScale = new Vector3(Random.Range(0.8f, 1.25f), waveRect.localScale.y, waveRect.localScale.z);
 		m_activeWaves.Add(waveIndicator);
@@ -333,7 +333,7 @@ public class GridControl : MonoBehaviour
 	{
 		float speedConvertedToKilometersPerHour = StaticManagerGame.GetSpeedConvertedToKilometersPerHour(GameControl.Instance.PlayerYacht.SpeedCurrent);
 		float speedInPercent = speedConvertedToKilometersPerHour * 100f / 180f;
-		m_speed = (float)m_widthOfPanel * 0.3f + 0.19999999f * (float)m_widthOfPanel * speedInPercent / 100f;
+		m_speed = m_widthOfPanel * 0.3f + 0.19999999f * m_widthOfPanel * speedInPercent / 100f;
 	}
 
 	private void MoveIndicatorPanel()
@@ -342,10 +342,10 @@ public class GridControl : MonoBehaviour
 		{
 			// A panel fully off the left jumps one panel width to the right of the other, keeping
 			// the overshoot so the two stay seamless.
-			if (m_grids[i].anchoredPosition.x < (float)(-m_widthOfPanel))
+			if (m_grids[i].anchoredPosition.x < -m_widthOfPanel)
 			{
-				float overshoot = (float)m_widthOfPanel + m_grids[i].anchoredPosition.x;
-				m_grids[i].anchoredPosition = new Vector2((float)m_widthOfPanel + overshoot, m_grids[i].anchoredPosition.y);
+				float overshoot = m_widthOfPanel + m_grids[i].anchoredPosition.x;
+				m_grids[i].anchoredPosition = new Vector2(m_widthOfPanel + overshoot, m_grids[i].anchoredPosition.y);
 			}
 			m_grids[i].anchoredPosition = new Vector2(m_grids[i].anchoredPosition.x - m_speed * Time.deltaTime, m_grids[i].anchoredPosition.y);
 		}
@@ -364,7 +364,7 @@ public class GridControl : MonoBehaviour
 		{
 			RectTransform actionRect = m_activePlayerActions[i].GetComponent<RectTransform>();
 			// Integer division: a panel of 541 gives a limit of -180.
-			if (actionRect.anchoredPosition.x <= (float)(-m_widthOfPanel / 3))
+			if (actionRect.anchoredPosition.x <= -m_widthOfPanel / 3)
 			{
 				// Stepping i back keeps the element that moves into index i from being skipped.
 				m_activePlayerActions.Remove(m_activePlayerActions[i]);

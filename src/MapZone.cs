@@ -190,12 +190,12 @@ public class MapZone
 	public float GetProducedTime()
 	{
 		// Higher levels shorten production time: base 60 at level 2 gives 60 / 1.2 = 50.
-		return m_producedTime * 1f / levelCoefficients[m_upgradeLevel];
+		return m_producedTime / levelCoefficients[m_upgradeLevel];
 	}
 
     public float GetProducedTimeByLevelNumber(int level)
     {
-		return m_producedTime * 1f / levelCoefficients[level];
+		return m_producedTime / levelCoefficients[level];
     }
 
 	public int GetMaxCapacity()

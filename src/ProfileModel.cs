@@ -190,9 +190,8 @@ public class ProfileModel
 	{
 		try
 		{
-			ProfileStruct profileStruct = new ProfileStruct();
 			// If reading or the cast fails, the catch block below resets the profile to defaults.
-			profileStruct = (ProfileStruct)DataControl.LoadFromFile(m_fileNameOfPlayerInfo);
+			ProfileStruct profileStruct = (ProfileStruct)DataControl.LoadFromFile(m_fileNameOfPlayerInfo);
 
 			m_softCurrency = 			profileStruct.softCurrency;
 			m_hardCurrency = 			profileStruct.hardCurrency;

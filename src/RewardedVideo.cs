@@ -13,8 +13,7 @@ public class RewardedVideo : MonoBehaviour
     private UnityEngine.Events.UnityAction m_rewardAction;
     void Start()
     {
-        string appID = string.Empty;
-        appID = ANDROID_ID;
+        string appID = ANDROID_ID;
 
         if (Advertisement.isSupported)
         {

@@ -172,9 +172,7 @@ public class YachtControl
     /// </summary>
     private void DecreaseOfAccelerationRelativeToCurrentSpeed()
     {
-        float convertedCurrentSpeed = m_speedCurrent;
-        float convertedMaxSpeed = m_speedMax;
-        float percent = 1 - convertedCurrentSpeed / convertedMaxSpeed;
+        float percent = 1 - m_speedCurrent / m_speedMax;
         m_accelerationMax = m_startAccelerationMax * percent;
         if (m_accelerationCurrent > m_accelerationMax)
         {

@@ -87,7 +87,6 @@ public class YachtModel
 
     public int GetEnemyCount(int stageNumber)
     {
-        var enemyCount = m_listOfStages.itemList[stageNumber].opponentsYachtsID.Count;
         return m_listOfStages.itemList[stageNumber].opponentsYachtsID.Count;
     }
 
