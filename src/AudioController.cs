@@ -85,12 +85,12 @@ public class AudioController : MonoBehaviour
 
         if (m_mode == AudioMode.Menu)
         {
-            SoundManager.SetMusicVolume(0.3f);
+            SoundManager.SetMusicVolume(StaticManagerAudio.MUSIC_MENU_LOUDNESS);
             SoundManager.PlayMusic("Menu");
         }
         else
         {
-            SoundManager.SetMusicVolume(0.3f);
+            SoundManager.SetMusicVolume(StaticManagerAudio.MUSIC_GAME_LOUDNESS);
             SoundManager.PlayMusic("Game");
         }
     }
@@ -102,15 +102,15 @@ public class AudioController : MonoBehaviour
 
         if(m_mode == AudioMode.Menu)
         {
-            SoundManager.PlaySound("Beach Soundscape 3-SoundBible.com-416299667", false, 0.15f, true);
+            SoundManager.PlaySound("Beach Soundscape 3-SoundBible.com-416299667", false, StaticManagerAudio.AMBIENT_SOUND_LOUDNESS, true);
         }
         else
         {
-            m_startSpeedConverted = StaticManagerGame.GetSpeedConvertedToMetersPerSecond(20f);
+            m_startSpeedConverted = StaticManagerGame.GetSpeedConvertedToMetersPerSecond(StaticManagerGame.SPEED_MIN_OF_YACHT);
 
-            SoundManager.PlaySound("370889__sampleauthor__enginefoley2", false, 0.7f, true);
-            SoundManager.PlaySound("Wind", false, 0.2f, true);
-            SoundManager.PlaySound("44880__fieldrecorder__big-waterfall", false, 0.2f, true);
+            SoundManager.PlaySound("370889__sampleauthor__enginefoley2", false, StaticManagerAudio.ENGINE_SOUND_LOUDNESS, true);
+            SoundManager.PlaySound("Wind", false, StaticManagerAudio.WIND_SOUND_LOUDNESS, true);
+            SoundManager.PlaySound("44880__fieldrecorder__big-waterfall", false, StaticManagerAudio.WATER_SOUND_LOUDNESS, true);
             
             StartTimerForSeagulls();
         }
@@ -130,6 +130,6 @@ public class AudioController : MonoBehaviour
     private float GetRandomTimeForSeaGullsTimer()
     {
         // Float Random.Range, so any value from 4 up to 8 seconds.
-        return Random.Range(4f, 8f);
+        return Random.Range(StaticManagerAudio.MIN_TIME_FOR_SEAGULLS, StaticManagerAudio.MAX_TIME_FOR_SEAGULLS);
     }
 }

@@ -44,7 +44,7 @@ public class DebugTest : MonoBehaviour
 
 	private float m_maxAcceleration;
 
-	private float m_distance = 500f;
+	private float m_distance = StaticManagerGame.DISTANCE_OF_RACE;
 
 	private int m_numberOfWaves;
 

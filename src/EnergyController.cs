@@ -135,8 +135,8 @@ public class EnergyController : MonoBehaviour
 	{
 		// Net effect: the deadline moves forward exactly 7 minutes. The zero-second and zero-hour
 		// steps change nothing.
-		m_nextEnergyTime = m_nextEnergyTime.AddSeconds(0);
-		m_nextEnergyTime = m_nextEnergyTime.AddMinutes(7);
-		m_nextEnergyTime = m_nextEnergyTime.AddHours(0);
+		m_nextEnergyTime = m_nextEnergyTime.AddSeconds(StaticManager.SECONDS_FOR_NEW_FUEL);
+		m_nextEnergyTime = m_nextEnergyTime.AddMinutes(StaticManager.MINUTES_FOR_NEW_FUEL);
+		m_nextEnergyTime = m_nextEnergyTime.AddHours(StaticManager.HOURS_FOR_NEW_FUEL);
 	}
 }

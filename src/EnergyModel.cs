@@ -36,9 +36,9 @@ public class EnergyModel
     /// <summary>
     /// The default fills energy to the maximum of 10.
     /// </summary>
-    public EnergyModel(int currentCount = 10)
+    public EnergyModel(int currentCount = StaticManager.DEFAULT_ENERGY_CAPACITY)
     {
-        m_maxCount = 10;
+        m_maxCount = StaticManager.DEFAULT_ENERGY_CAPACITY;
         m_currentCount = currentCount;
     }
 

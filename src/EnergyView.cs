@@ -31,7 +31,7 @@ public class EnergyView : MonoBehaviour
     {
         // Maximum is fixed here at 10 and also shown in the text; e.g. 7 gives 0.7 and "7/10". A
         // count above 10 gives a fraction above 1.
-        float target = 10f;
+        float target = StaticManager.DEFAULT_ENERGY_CAPACITY;
 
         float percent = energyCurrentCount / target;
 

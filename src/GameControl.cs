@@ -478,7 +478,7 @@ public class GameControl : MonoBehaviour {
     {
         // Environment speed as a percent of 180 km/h, e.g. 90 km/h gives 50. It can exceed 100
         // only if the yacht goes faster than 180 km/h.
-        m_environmentSpeedInPercentages = 100.0f * (StaticManagerGame.GetSpeedConvertedToKilometersPerHour(m_playerYacht.SpeedCurrent) / 180.0f);
+        m_environmentSpeedInPercentages = 100.0f * (StaticManagerGame.GetSpeedConvertedToKilometersPerHour(m_playerYacht.SpeedCurrent) / StaticManagerGame.SPEED_MAX);
     }
 
     private void MovementOfPlayer()
@@ -495,7 +495,7 @@ public class GameControl : MonoBehaviour {
     private void FinishLaunch()
     {
         // 500 is the race length in the units of Distance; the same value stops YachtControl.Move.
-        if (m_playerYacht.Distance >= 500.0f)
+        if (m_playerYacht.Distance >= StaticManagerGame.DISTANCE_OF_RACE)
         {
             WaterObjects.Instance.Launch(TypeOfWaterObjects.Finish);
             isFinish = true;

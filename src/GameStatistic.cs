@@ -144,8 +144,8 @@ public class GameStatistic
     {
         m_rewardsByOrder[0] = m_rewardRace;
         m_rewardsByOrder[1] = GameControl.Instance.WithStartingGame ? GetStartReward() : 0;
-        m_rewardsByOrder[2] = GetNumberOfPassedWavesByType(TypeOfPushNotification.Awesome) * 100;
-        m_rewardsByOrder[3] = GetNumberOfPassedWavesByType(TypeOfPushNotification.Good) * 50;
+        m_rewardsByOrder[2] = GetNumberOfPassedWavesByType(TypeOfPushNotification.Awesome) * StaticManagerGame.REWARD_WAVE_AWESOME;
+        m_rewardsByOrder[3] = GetNumberOfPassedWavesByType(TypeOfPushNotification.Good) * StaticManagerGame.REWARD_WAVE_GOOD;
         m_rewardsByOrder[4] = m_rewardStyle;
         int result = 0;
         for (int i = 0; i < m_rewardsByOrder.Length; i++)

@@ -259,7 +259,7 @@ public class GridControl : MonoBehaviour
 		// off the right edge.
 		waveRect.sizeDelta = new Vector2(m_widthOfPanel * m_lengthOfWaveIndicator, 0f);
 		waveRect.anchoredPosition = new Vector2(m_widthOfPanel, 0f);
-		waveRect.localScale = new Vector3(Random.Range(0.8f, 1.25f), waveRect.localScale.y, waveRect.localScale.z);
+		waveRect.localScale = new Vector3(Random.Range(WAVE_MIN_X_SCALE, WAVE_MAX_X_SCALE), waveRect.localScale.y, waveRect.localScale.z);
 		m_activeWaves.Add(waveIndicator);
 	}
 
@@ -332,8 +332,8 @@ public class GridControl : MonoBehaviour
 	private void SetSpeed()
 	{
 		float speedConvertedToKilometersPerHour = StaticManagerGame.GetSpeedConvertedToKilometersPerHour(GameControl.Instance.PlayerYacht.SpeedCurrent);
-		float speedInPercent = speedConvertedToKilometersPerHour * 100f / 180f;
-		m_speed = m_widthOfPanel * 0.3f + 0.19999999f * m_widthOfPanel * speedInPercent / 100f;
+		float speedInPercent = speedConvertedToKilometersPerHour * 100f / StaticManagerGame.SPEED_MAX;
+		m_speed = m_widthOfPanel * PERCENTS_SPEED_OF_WAVE_MIN + (PERCENTS_SPEED_OF_WAVE_MAX - PERCENTS_SPEED_OF_WAVE_MIN) * m_widthOfPanel * speedInPercent / 100f;
 	}
 
 	private void MoveIndicatorPanel()

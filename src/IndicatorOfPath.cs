@@ -30,11 +30,11 @@ public class IndicatorOfPath : MonoBehaviour
     {
         // Distance divided by 500 moves the pivot from 0 to 1, e.g. 250 gives 0.5; larger
         // distances push the pivot past 1.
-        m_displayPlayerYacht.pivot = new Vector2(GameControl.Instance.PlayerYacht.Distance / 500, m_displayPlayerYacht.pivot.y);
+        m_displayPlayerYacht.pivot = new Vector2(GameControl.Instance.PlayerYacht.Distance / StaticManagerGame.DISTANCE_OF_RACE, m_displayPlayerYacht.pivot.y);
     }
     private void UpdatePassedDistanceOfEnemyYacht()
     {
-        m_displayEnemyYacht.pivot = new Vector2(GameControl.Instance.EnemyYacht.Distance / 500, m_displayEnemyYacht.pivot.y);
+        m_displayEnemyYacht.pivot = new Vector2(GameControl.Instance.EnemyYacht.Distance / StaticManagerGame.DISTANCE_OF_RACE, m_displayEnemyYacht.pivot.y);
     }
     #endregion
 }

@@ -193,8 +193,8 @@ public class LoadOfGame : MonoBehaviour
     {
         // Both boats come from yacht 10 at upgrade 1, but the ids stored afterwards override the
         // ones GetYachtById wrote.
-        m_playerYacht = GetYachtById(10, 1);
-        m_enemyYacht = GetYachtById(10, 1);
+        m_playerYacht = GetYachtById(StaticManager.TUTORIAL_YACHT_ID, 1);
+        m_enemyYacht = GetYachtById(StaticManager.TUTORIAL_YACHT_ID, 1);
 
         DataOfGame.Instance.PlayerYachtId = 9;
         DataOfGame.Instance.EnemyYachtId = 8;
@@ -205,7 +205,7 @@ public class LoadOfGame : MonoBehaviour
 
         DataOfGame.Instance.EnemyDifficulty = .3f;
 
-        m_reward = new Syverix.Reward(5000, 0, 0, 0);
+        m_reward = new Syverix.Reward(StaticManager.TUTORIAL_REWARD, 0, 0, 0);
 
         DataOfGame.Instance.TutorialStatus = TutorialStatus.WavesTutorial;
         DataOfGame.Instance.OpenedMap = false;

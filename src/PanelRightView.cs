@@ -66,8 +66,8 @@ public class PanelRightView : MonoBehaviour
         ActivePanelByIndex(screenIndex);
         m_animator.SetTrigger("Show");
         // The specs panel shows only on screens 1 and 2.
-        m_specsPanel.SetActive(screenIndex == 2 ||
-            screenIndex == 1);
+        m_specsPanel.SetActive(screenIndex == (int)ScreenIndex.Shop ||
+            screenIndex == (int)ScreenIndex.Upgrade);
         // Arms the polling in Update for this open.
         m_animationEnd = false;
     }

@@ -38,11 +38,11 @@ public class PlayerLevel {
 
     private int GetExperienceByLevelFibonacci(int lvl) {
         var i = 1;
-        var minExpToNextLVl = 1000;
+        var minExpToNextLVl = StaticManager.EXPERIENCE_FOR_FIRST_LEVEL_UP;
         var newNum = 0;
         var prevNum = minExpToNextLVl;
         var currNum = minExpToNextLVl;
-        var decFib = 0.8f;
+        var decFib = StaticManager.FIBONACCI_COEFFICIENT;
         if (lvl >= 3) {
             newNum = (int)((currNum + prevNum) * decFib);
 
@@ -54,7 +54,7 @@ public class PlayerLevel {
                 newNum = (int)Math.Floor(buffer);
             }
         } else if (lvl == 2) {
-            newNum = 1000;
+            newNum = StaticManager.EXPERIENCE_FOR_FIRST_LEVEL_UP;
         } else {
             newNum = 0;
         }
@@ -63,12 +63,12 @@ public class PlayerLevel {
 
     private int GetLevelByExperienceFibonacci(int experience) {
         var lvl = 1;
-        var minExpToNextLVl = 1000;
+        var minExpToNextLVl = StaticManager.EXPERIENCE_FOR_FIRST_LEVEL_UP;
         if (experience >= minExpToNextLVl) {
             lvl += 1;
             var prevNum = minExpToNextLVl;
             var currNum = minExpToNextLVl;
-            var decFib = 0.8f;
+            var decFib = StaticManager.FIBONACCI_COEFFICIENT;
             var newNum = (int)((currNum + prevNum) * decFib);
 
             while (experience >= newNum) {

@@ -720,15 +720,15 @@ public class ProfileModel
 	{
 		// Only scalar fields are reset. Yachts, zone lists and hints keep what they held in
 		// memory, and the Save in ResetProfile writes them out with the defaults.
-		m_softCurrency = 0;
-		m_hardCurrency = 6;
+		m_softCurrency = StaticManager.DEFAULT_SOFT_CURRENCY_COUNT;
+		m_hardCurrency = StaticManager.DEFAULT_HARD_CURRENCY_COUNT;
         m_reputationCurrency = 2;
 		m_currentYachtId = StaticManager.DEFAULT_YACHT_ID;
-		m_currentLevel = 1;
+		m_currentLevel = StaticManager.START_LEVEL;
 
 		m_lastEnergyTime = default(DateTime);
-		m_energyCount = 10;
-		m_experience = 0;
+		m_energyCount = StaticManager.DEFAULT_ENERGY_CAPACITY;
+		m_experience = StaticManager.START_EXPERIENCE;
 		m_rateAppStatus = false;
 
 		m_careerNumberOfEnemy = 0;

@@ -39,7 +39,7 @@ public class PumpJet : MonoBehaviour
             if (m_pumpJetCircle.fillAmount > 0)
             {
                 // Empties a full circle in 2.5 seconds of scaled time, then hides the panel.
-                m_pumpJetCircle.fillAmount -= Time.deltaTime * 1 / 2.5f;
+                m_pumpJetCircle.fillAmount -= Time.deltaTime * 1 / StaticManagerGame.PUMP_JET_DURATION;
             }
             else
             {

@@ -81,7 +81,7 @@ public class ScreenView : MonoBehaviour
     private void SetActiveBackButton()
     {
         // The back button is hidden only on screen 0.
-        m_backBtn.SetActive(m_currentScreenIndex != 0);
+        m_backBtn.SetActive(m_currentScreenIndex != (int)ScreenIndex.Main);
     }
 
     private void SetActiveBackButton(int tutorialInt)

@@ -93,8 +93,8 @@ public class ShopButtonsView : MonoBehaviour
         }
 
         // Child 0 is the soft-currency button and child 1 the hard-currency button.
-        m_purchasePanel.transform.GetChild(0).gameObject.SetActive(isActiveSoftCoinBtn);
-        m_purchasePanel.transform.GetChild(1).gameObject.SetActive(isActiveHardCoinBtn);
+        m_purchasePanel.transform.GetChild(NUMBER_OF_SOFT_BUTTON).gameObject.SetActive(isActiveSoftCoinBtn);
+        m_purchasePanel.transform.GetChild(NUMBER_OF_HARD_BUTTON).gameObject.SetActive(isActiveHardCoinBtn);
     }
 
     private void ActiveButtonUpdate(int currentYachtId)

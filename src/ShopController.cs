@@ -47,7 +47,7 @@ public class ShopController : MonoBehaviour, IBottomPanel
     private void OpenScreen(int currentScreenIndex)
     {
         //Если вызван магазин, то показываем замену Яхты в ShopView
-        if (currentScreenIndex == 2)
+        if (currentScreenIndex == (int)ScreenIndex.Shop)
         {
             int yachtId = m_shopModel.ShowDefaultYacht();
             if (yachtId == StaticManager.DEFAULT_YACHT_ID)
@@ -56,7 +56,7 @@ public class ShopController : MonoBehaviour, IBottomPanel
             }
             ShowYachtById(yachtId);
         }
-        if (currentScreenIndex == 0)
+        if (currentScreenIndex == (int)ScreenIndex.Main)
         {
             int yachtId = ProfileController.Instance.CurrentYachtId;
             if (yachtId != StaticManager.DEFAULT_YACHT_ID)

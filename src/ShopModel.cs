@@ -114,8 +114,8 @@ public class ShopModel
 
     public int ShowTutorialYacht()
     {
-        m_currentYachtId = -1;
-        m_visibleYachtId = -1;
+        m_currentYachtId = StaticManager.DEFAULT_YACHT_ID;
+        m_visibleYachtId = StaticManager.DEFAULT_YACHT_ID;
         return ShowYachtById(0);
     }
 

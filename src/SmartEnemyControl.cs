@@ -72,14 +72,14 @@ public class SmartEnemyControl : MonoBehaviour
         // The factor is kept at 1 or more, so a small gap never reduces the trailing side.
         // This multiplies the value the wave already set, so it only applies until the next wave
         // or start resets it.
-        GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= Mathf.Max(1f, 2.5f * m_coeffMultiplier * m_distanceCoefficient);
-        GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= 0.3f;
+        GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= Mathf.Max(1f, StaticManagerGame.CATCHER_ACCELERATION_COEFFICIENT_MULTIPLIER * m_coeffMultiplier * m_distanceCoefficient);
+        GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= StaticManagerGame.BRAKER_ACCELERATION_COEFFICIENT_MULTIPLIER;
     }
     private void EnemyStartCatchingPlayer()
     {
         StartCatching();
-        GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= Mathf.Max(1f, 2.5f * m_coeffMultiplier * m_distanceCoefficient);
-        GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= 0.3f;
+        GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= Mathf.Max(1f, StaticManagerGame.CATCHER_ACCELERATION_COEFFICIENT_MULTIPLIER * m_coeffMultiplier * m_distanceCoefficient);
+        GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= StaticManagerGame.BRAKER_ACCELERATION_COEFFICIENT_MULTIPLIER;
     }
 
     /// <summary>
@@ -98,11 +98,11 @@ public class SmartEnemyControl : MonoBehaviour
     {
         if (GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration > GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration)
         {
-            GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= 0.3f;
+            GameControl.Instance.EnemyYacht.coeffForIncreasingAcceleration *= StaticManagerGame.STOP_CATCHING_ACCELERATION_COEFFICIENT_MULTIPLIER;
         }
         else
         {
-            GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= 0.3f;
+            GameControl.Instance.PlayerYacht.coeffForIncreasingAcceleration *= StaticManagerGame.STOP_CATCHING_ACCELERATION_COEFFICIENT_MULTIPLIER;
         }
         GameControl.PlacesChanged -= StopCatching;
     }

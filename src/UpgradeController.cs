@@ -71,7 +71,7 @@ public class UpgradeController : MonoBehaviour, IBottomPanel
     //Когда происходит вызов панели улучшения
     public void OpenScreen(int currentScreenIndex)
     {
-        if (currentScreenIndex == 1)
+        if (currentScreenIndex == (int)ScreenIndex.Upgrade)
         {
             //Без яхты при Init модель создаётся при первом открытии
             if (m_upgradeModel == null)

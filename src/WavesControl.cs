@@ -26,7 +26,7 @@ public class WavesControl
     /// </summary>
     public void MoveWaves()
     {
-        if (m_currentNumberOfWaves < m_positions.Length && 500.0f * m_positions[m_currentNumberOfWaves] <= GameControl.Instance.PlayerYacht.Distance)
+        if (m_currentNumberOfWaves < m_positions.Length && StaticManagerGame.DISTANCE_OF_RACE * m_positions[m_currentNumberOfWaves] <= GameControl.Instance.PlayerYacht.Distance)
         {
             GameUI.Instance.Grid.LaunchWave();
             ++m_currentNumberOfWaves;

@@ -100,7 +100,7 @@ public class YachtControl
     public void Move(float deltaTime, bool isLever = true)
     {
         // Nothing changes after 500, so race time stops there too.
-        if (m_distance >= 500.0f)
+        if (m_distance >= StaticManagerGame.DISTANCE_OF_RACE)
         {
             return;
         }
@@ -131,7 +131,7 @@ public class YachtControl
 
     public void SetFinishTime()
     {
-        float lastDistance = 500.0f - m_distance;
+        float lastDistance = StaticManagerGame.DISTANCE_OF_RACE - m_distance;
         m_raceTime +=  lastDistance / m_speedCurrent;
     }
 
@@ -185,7 +185,7 @@ public class YachtControl
         m_speedCurrent += m_accelerationCurrent * deltaTime * GetPumpJetValue();
         // Speed never drops below 20 km/h, even with the lever released, and never exceeds the
         // maximum.
-        m_speedCurrent = Mathf.Clamp(m_speedCurrent, StaticManagerGame.GetSpeedConvertedToMetersPerSecond(20.0f), m_speedMax);
+        m_speedCurrent = Mathf.Clamp(m_speedCurrent, StaticManagerGame.GetSpeedConvertedToMetersPerSecond(StaticManagerGame.SPEED_MIN_OF_YACHT), m_speedMax);
     }
 
     private void UpdateDistance(float deltaTime)
@@ -252,14 +252,14 @@ public class YachtControl
     private void SetupValues(float maxSpeed, float accelerationMax, float nitrous)
     {
         m_accelerationCurrent = 0.0f;
-        m_speedCurrent = StaticManagerGame.GetSpeedConvertedToMetersPerSecond(20.0f);
+        m_speedCurrent = StaticManagerGame.GetSpeedConvertedToMetersPerSecond(StaticManagerGame.SPEED_MIN_OF_YACHT);
         m_speedMax = StaticManagerGame.GetSpeedConvertedToMetersPerSecond(maxSpeed);
         m_accelerationMax = accelerationMax;
         m_startAccelerationMax = accelerationMax;
         coeffForIncreasingAcceleration = 0.0f;
         m_distance = 0.0f;
         m_nitrous = nitrous;
-        m_nitrousTimer = new Timer(2.5f, false);
+        m_nitrousTimer = new Timer(StaticManagerGame.PUMP_JET_DURATION, false);
         m_nitrousTimer.Stop();
     }
 
