@@ -74,17 +74,17 @@ public class DebugModeController : MonoBehaviour
     /// Returns the saved flag for key s; a missing or unparsable value gives false, because
     /// TryParse leaves false on failure.
     /// </summary>
-    private bool CheckBoolValue(bool b, string s)
+    private bool CheckBoolValue(bool currentValue, string s)
     {
         s = PlayerPrefs.GetString(s);
-        bool a;
-        bool.TryParse(s, out a);
+        bool savedValue;
+        bool.TryParse(s, out savedValue);
 
-        if (b != a)
+        if (currentValue != savedValue)
         {
-            b = a;
+            currentValue = savedValue;
         }
 
-        return b;
+        return currentValue;
     }
 }
