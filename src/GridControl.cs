@@ -293,8 +293,6 @@ public class GridControl : MonoBehaviour
 		m_isCheckingLever = false;
 		TypeOfPushNotification typeOfPushNotification = ((!m_isAwesome) ? TypeOfPushNotification.Good : TypeOfPushNotification.Awesome);
 		float indicatorX = m_playerIndicatorImage.rectTransform.position.x;
-		float zoneStartX = 0f;
-		float zoneEndX = 0f;
 		RectTransform waveRect = m_activeWaves[0].GetComponent<RectTransform>();
 		// Child 0 is skipped; child 1 holds part 0 and child 2 holds part 1, each with start and
 		// end colliders whose outer edges bound the zone.
@@ -303,8 +301,8 @@ public class GridControl : MonoBehaviour
 		BoxCollider2D zoneStartCollider = zoneStart.GetComponent<BoxCollider2D>();
 		Transform zoneEnd = wavePart.GetChild(2);
 		BoxCollider2D zoneEndCollider = zoneEnd.GetComponent<BoxCollider2D>();
-		zoneStartX = zoneStart.position.x + zoneStartCollider.offset.x - zoneStartCollider.size.x / 2f;
-		zoneEndX = zoneEnd.position.x + zoneEndCollider.offset.x + zoneEndCollider.size.x / 2f;
+		float zoneStartX = zoneStart.position.x + zoneStartCollider.offset.x - zoneStartCollider.size.x / 2f;
+		float zoneEndX = zoneEnd.position.x + zoneEndCollider.offset.x + zoneEndCollider.size.x / 2f;
 		if (m_numberOfWavePart == 0)
 		{
 			GameUI.Instance.WavePartResultNotification.ShowBeforeWaveResult(typeOfPushNotification);
